@@ -1,0 +1,147 @@
+using UnityEngine;
+
+public class FbHitFriend : MonoBehaviour
+{
+	public ConsoleBase fbc;
+	public Texture2D myPhoho;
+	public Texture2D friendPhoto;
+	public string userName;
+	public UnityScript.Lang.Array allPhoto = new UnityScript.Lang.Array();
+	public bool getNewTarget = true;
+	public float timeNewObject;
+	public float timeNewTarget = 45;
+	public float timeOtherObject = 5;
+	public bool loadFriendsData;
+	public GameObject newPrefab;
+	public Texture2D hitHimTexture;
+	public Texture2D hitHimTempTexture;
+	public string hitFriendID;
+	public string lastHit;
+	public int lastHitPower;
+	private SceneToScene sts;
+	public myGui myGui;
+	public float timeCreateBonus;
+	public string[] OtherObject = new string[4];
+	public void Start() {
+		this.myGui = new myGui();
+		this.myGui.setVar();
+		fbc = this.gameObject.GetComponent<ConsoleBase>();
+		fbc.fbInit();
+		if (GameObject.Find("_GM_sceneToscene") != null) sts = (GameObject.Find("_GM_sceneToscene").GetComponent<SceneToScene>());
+	}
+
+	public void Update() {
+		// ------------------- REVARD FOR HIT
+		// ------------------- REVARD FOR HIT
+
+		if (!string.IsNullOrEmpty(lastHit) && lastHit == hitFriendID) {
+			int tempPoints = lastHitPower * 2;
+			if (sts.lastHitGameTopPoints < lastHitPower) sts.lastHitGameTopPoints = lastHitPower;
+			GameController.changeScore(tempPoints);
+			lastHit = null;
+		}
+		crateObjectSametime();
+	}
+
+	public void crateObjectSametime() {
+
+		if (timeCreateBonus < Time.timeSinceLevelLoad) {
+
+			crateBounus(Random.Range(1, 7));
+			timeCreateBonus = Time.timeSinceLevelLoad + Random.Range(2, 10);
+		}
+	}
+
+	public void crateBounus(int type) {
+		if (type == 1) {
+			// CRATE NEW OBJECT
+			newPrefab = (GameObject)Instantiate(GameObject.Find("bomb"), new Vector3(Random.Range(-5.8f, 1.5f), Random.Range(1f, 4.5f), Random.Range(7.5f, 1.6f)), Random.rotation);
+			newPrefab.rigidbody.AddRelativeForce(Vector3.forward * 2, ForceMode.Impulse);
+		}
+		if (type == 2) {
+			// CRATE NEW OBJECT
+			newPrefab = (GameObject)Instantiate(GameObject.Find("BallPlus"), new Vector3(Random.Range(-5.8f, 1.5f), Random.Range(1f, 4.5f), Random.Range(7.5f, 1.6f)), Random.rotation);
+			newPrefab.rigidbody.AddRelativeForce(Vector3.forward * 2, ForceMode.Impulse);
+		}
+		if (type == 3) {
+			// CRATE NEW OBJECT
+			newPrefab = (GameObject)Instantiate(GameObject.Find("coin1"), new Vector3(Random.Range(-5.8f, 1.5f), Random.Range(1f, 4.5f), Random.Range(7.5f, 1.6f)), Random.rotation);
+			newPrefab.rigidbody.AddRelativeForce(Vector3.forward * 2, ForceMode.Impulse);
+		}
+		if (type == 4) {
+			// CRATE NEW OBJECT
+			newPrefab = (GameObject)Instantiate(GameObject.Find("coin5"), new Vector3(Random.Range(-5.8f, 1.5f), Random.Range(1f, 4.5f), Random.Range(7.5f, 1.6f)), Random.rotation);
+			newPrefab.rigidbody.AddRelativeForce(Vector3.forward * 2, ForceMode.Impulse);
+		}
+		if (type == 5) {
+			// CRATE NEW OBJECT
+			newPrefab = (GameObject)Instantiate(GameObject.Find(OtherObject[Random.Range(0, 4)]), new Vector3(Random.Range(-5.8f, 1.5f), Random.Range(1f, 4.5f), Random.Range(7.5f, 1.6f)), Random.rotation);
+
+		}
+		if (type == 6) {
+			// CRATE NEW OBJECT
+			newPrefab = (GameObject)Instantiate(GameObject.Find(OtherObject[Random.Range(0, 4)]), new Vector3(Random.Range(-5.8f, 1.5f), Random.Range(1f, 4.5f), Random.Range(7.5f, 1.6f)), Random.rotation);
+
+		}
+		if (type == 7) {
+			// CRATE NEW OBJECT
+			newPrefab = (GameObject)Instantiate(GameObject.Find(OtherObject[Random.Range(0, 4)]), new Vector3(Random.Range(-5.8f, 1.5f), Random.Range(1f, 4.5f), Random.Range(7.5f, 1.6f)), Random.rotation);
+
+		}
+	}
+
+
+
+	public void OnGUI() {
+		// ------------------- CHECK LAST HIT --------------------------------------
+		// ------------------- CHECK LAST HIT --------------------------------------
+		if (lastHitPower != 0) GUI.Label(new Rect(200 * this.myGui.x, 0 * this.myGui.y, 300 * this.myGui.x, 30 * this.myGui.y), "<size=" + 12 * this.myGui.fs + ">Last hit points:</size> <b>" + (lastHitPower * 2) + "</b> <size=" + 12 * this.myGui.fs + ">hit speed:</size><b> " + (lastHitPower * 2.8f) + "</b>");
+		// ------------------- LOAD USER PHOTO --------------------------------------
+		// ------------------- LOAD USER PHOTO --------------------------------------
+		if (myPhoho == null) myPhoho = (Texture2D)fbc.loadPhoto();
+		// ------------------- LOAD FIRST FRIEND FOR HIT --------------------------------------
+		// ------------------- LOAD FIRST FRIEND FOR HIT --------------------------------------
+		if (hitHimTexture == null) {
+			hitHimTexture = (Texture2D)fbc.friendPhoto();
+			hitFriendID = fbc.getFriendID();
+			timeNewTarget = Time.timeSinceLevelLoad + 45;
+		}
+		// ------------------- CREATE OBJECT WITH FRIEND PHOTO --------------------------------------
+		// ------------------- CREATE OBJECT WITH FRIEND PHOTO --------------------------------------
+		if (getNewTarget && hitHimTexture) {
+			// CRATE NEW OBJECT WITH USER ID
+			getNewTarget = false;
+			newPrefab = (GameObject)Instantiate(GameObject.Find("Friend"), new Vector3(Random.Range(-5.8f, 1.5f), Random.Range(1f, 4.5f), Random.Range(7.5f, 1.6f)), Random.rotation);
+			newPrefab.renderer.materials[0].mainTexture = hitHimTexture;
+			(newPrefab.GetComponent<FbHtiFriendObj>()).friendID = hitFriendID;
+			newPrefab.rigidbody.AddRelativeForce(Vector3.forward * 2, ForceMode.Impulse);
+			timeNewObject = Time.timeSinceLevelLoad + 3;
+		} else if (hitHimTexture && timeNewObject < Time.timeSinceLevelLoad) {
+			// WAIT BEFORE NEW FRIEND CRATE
+			getNewTarget = true;
+		}
+		// ------------------- IF CHANGE TARGET --------------------------------------
+		// ------------------- IF CHANGE TARGET --------------------------------------
+
+		if (ConsoleBase.newTarget) {
+			hitHimTexture = (Texture2D)fbc.friendPhoto();
+			hitFriendID = fbc.getFriendID();
+			ConsoleBase.newTarget = false;
+		}
+		// ------------------- CHANGE FRIEND --------------------------------------
+		// ------------------- CHANGE FRIEND --------------------------------------
+		if (timeNewTarget < Time.timeSinceLevelLoad) {
+			timeNewTarget = Time.timeSinceLevelLoad + 45;
+			fbc.getRandomFriend();
+			ConsoleBase.newTarget = false;
+		}
+		// -------------------- TOP TEXTURE FOR PLAY --------------------------------------
+
+		// -------------------- TOP TEXTURE FOR PLAY --------------------------------------
+		if (myPhoho != null && hitHimTexture != null) {
+			GUI.skin.label.fontSize = (int)(20 * this.myGui.fs);
+			GUI.Label(new Rect(700 * this.myGui.x, 40 * this.myGui.y, 100 * this.myGui.x, 100 * this.myGui.y), hitHimTexture);
+		}
+
+	}
+}
