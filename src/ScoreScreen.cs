@@ -35,6 +35,7 @@ public class ScoreScreen : MonoBehaviour
 
 	public virtual void Start()
 	{
+		Main();
 		this.myGui = new myGui();
 		this.myGui.setVar();
 		this.fbc = (ConsoleBase)((UnityEngine.Component)this).gameObject.GetComponent(typeof(ConsoleBase));

@@ -29,6 +29,7 @@ public class MenuGui : MonoBehaviour{
 	public int help;
 	
 	public virtual void Start () {
+		Main();
 		sts = (SceneToScene)GameObject.Find("_GM_sceneToscene").GetComponent(typeof(SceneToScene));
 		userLang = Application.systemLanguage.ToString();
 		fbc = sts.fbc;

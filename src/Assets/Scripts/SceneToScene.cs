@@ -65,6 +65,7 @@ public class SceneToScene : MonoBehaviour
 		return instance;	
 	}
 	public virtual  void Awake () {
+		Main();
 		instance = this;
 		DontDestroyOnLoad(gameObject);
 		introAnim = true;
@@ -325,6 +326,8 @@ public class SceneToScene : MonoBehaviour
 			lc.Levels[nowPlayedLevel].userBestScore = score;
 		}
 		lc.Levels[nowPlayedLevel].userAllScore = lc.Levels[nowPlayedLevel].userAllScore+score;
+		PlayerPrefs.SetInt("s-"+lc.Levels[nowPlayedLevel].lvlPositonId+"-highScore", lc.Levels[nowPlayedLevel].userBestScore);
+		PlayerPrefs.SetInt("scoreForAllTime", PlayerPrefs.GetInt("scoreForAllTime")+score);
 		
 		
 		if(nowPlayedLevel+1 < lc.Levels.Count){
@@ -355,6 +358,7 @@ public class SceneToScene : MonoBehaviour
 	public virtual  void kick (  ) {
 		
 		lc.Levels[nowPlayedLevel].userAllKicks = lc.Levels[nowPlayedLevel].userAllKicks+1;
+		PlayerPrefs.SetInt("kicksForAllTime", PlayerPrefs.GetInt("kicksForAllTime")+1);
 		
 	}
 	

@@ -42,6 +42,7 @@ public class Shopping : MonoBehaviour {
 	public int lineStuf;
 	
 	public virtual void Start () {
+		Main();
 		myGui=new myGui();
 		myGui.setVar();
 		mg.x=myGui.x;

@@ -11,6 +11,7 @@ public class SceneHitFriends : MonoBehaviour
 	public string levelText;
 	private XmlReadAndSave xmlRead;
 	public void Start() {
+		Main();
 		//getting info from xml
 		get_infoByXml();
 		(GameObject.Find("_GM").GetComponent<GameController>()).numberOfKicks = this.numberOfKicks;

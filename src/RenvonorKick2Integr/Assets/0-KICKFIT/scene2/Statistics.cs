@@ -41,6 +41,7 @@ public class Statistics : MonoBehaviour
     
 	public virtual void Start()
 	{
+		Main();
 		myGui = new myGui();
 		myGui.setVar();
 		statScreen = "global";
