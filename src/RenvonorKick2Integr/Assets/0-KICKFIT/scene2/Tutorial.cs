@@ -9,7 +9,7 @@ public class Tutorial : MonoBehaviour
 	public GameObject palecL;
 	public float startTutorialTime = 5;
 	private GameObject tablet;
-	private bool tutorialRun;
+	private bool tutorialRun = true;
 	private int tutorialStep = 2;
 	private int animationType = 1;
 	

@@ -1,0 +1,5 @@
+[System.Serializable]
+public class PlayerContainer
+{
+	public Player player;
+}

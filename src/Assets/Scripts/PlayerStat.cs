@@ -1,0 +1,6 @@
+[System.Serializable]
+public class PlayerStat
+{
+	public int worldPosition;
+	public int worldPositionPercent;
+}

@@ -1,0 +1,7 @@
+[System.Serializable]
+public class OtherPlayerStat
+{
+	public string fbID;
+	public int fValue;
+	public int position;
+}

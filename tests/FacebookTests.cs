@@ -1,0 +1,96 @@
+using System;
+using System.IO;
+using Facebook;
+using UnityEngine;
+using Xunit;
+
+public class FacebookTests : IDisposable
+{
+	readonly string data = Path.Combine(Path.GetTempPath(), "facebook-tests-" + Guid.NewGuid());
+
+	void StartGame(string first = "login accept")
+	{
+		Host.Start(data);
+		Host.Run(first);
+		Host.Run("wait 5");
+	}
+
+	public void Dispose()
+	{
+		Host.Stop();
+		Directory.Delete(data, true);
+	}
+
+	static SceneToScene Sts() => (SceneToScene)GameObject.Find("_GM_sceneToscene").GetComponent(typeof(SceneToScene));
+
+	[Fact]
+	public void MenuShowsTheFacebookPlayer()
+	{
+		StartGame();
+		Assert.Contains("button: Adam\n", Host.Run("screen").Replace("\r", ""));
+		Player p = Sts().player;
+		Assert.Equal(new[] { "100001", "Adam", "Adam Kovac", "adam.kovac@example.com", "male" }, new[] { p.facebookID, p.name, p.fullName, p.mail, p.gender });
+	}
+
+	[Fact]
+	public void StatisticsPanelListsScoresBestFirst()
+	{
+		StartGame();
+		string screen = Host.Run("screen");
+		int jana = screen.IndexOf("Jana Balogova"), eva = screen.IndexOf("Eva Novakova"), peter = screen.IndexOf("Peter Horvath");
+		Assert.True(jana > 0 && jana < eva && eva < peter);
+		Assert.Contains("<b>2310</b>", screen);
+	}
+
+	[Fact]
+	public void InviteFriendsSendsAnInvitation()
+	{
+		StartGame();
+		Assert.Contains("Invitation sent", Host.Run("click Invite Friends"));
+		Assert.Equal(1, FB.Invitations);
+	}
+
+	[Fact]
+	public void RefusedLoginAsksAgain()
+	{
+		StartGame("login refuse");
+		string screen = Host.Run("screen");
+		Assert.Contains("We need your facebook ID", screen);
+		Host.Run("login accept");
+		Host.Run("click log-in");
+		Host.Run("wait 1");
+		Assert.Contains("button: Adam\n", Host.Run("screen").Replace("\r", ""));
+		Assert.False(Sts().fbc.playerCanceled);
+	}
+
+	Shopping Shop()
+	{
+		Application.LoadLevel("shopping");
+		Host.Run("wait 1");
+		return (Shopping)UnityEngine.Object.FindObjectsOfType(typeof(Shopping))[0];
+	}
+
+	[Fact]
+	public void UnpaidPurchaseGivesNoCoins()
+	{
+		StartGame();
+		Shopping shop = Shop();
+		Assert.Contains("Payment not made", Host.Run("click Buy 500"));
+		Assert.False(shop.fbc.paymentSuccess);
+		Assert.Null(shop.fbc.getLast());
+	}
+
+	[Fact]
+	public void PaidPurchaseGivesTheCoins()
+	{
+		StartGame();
+		Shopping shop = Shop();
+		int coins = Sts().player.coins;
+		FB.Canvas.NextPaid();
+		Host.Run("click Buy 500");
+		Assert.True(shop.fbc.paymentSuccess);
+		Assert.Equal(500, shop.fbc.getLast()[0]);
+		Host.Run("wait 2");
+		Assert.Equal(coins + 500, Sts().player.coins);
+	}
+}
