@@ -73,7 +73,8 @@ public static partial class Host
 				foreach (var c in Engine.Controls) Engine.Print("#" + c.Index + " " + c.Kind + ": " + Regex.Replace(c.Text, @"\s*[\r\n]+\s*", " "));
 				break;
 			case "click":
-				if (rest.StartsWith("#") ? Engine.Click(int.Parse(rest.Substring(1))) : Engine.Click(rest)) Engine.Frame();
+				// the frame of the press, then one that shows what it did
+				if (rest.StartsWith("#") ? Engine.Click(int.Parse(rest.Substring(1))) : Engine.Click(rest)) Engine.Run(0.04f);
 				else Engine.Print("no control " + rest);
 				break;
 			case "type": Engine.Type(rest); Engine.Frame(); break;

@@ -87,7 +87,8 @@ public class FacebookTests : IDisposable
 		Shopping shop = Shop();
 		int coins = Sts().player.coins;
 		FB.Canvas.NextPaid();
-		Host.Run("click Buy 500");
+		Engine.Click("Buy 500");
+		Engine.Frame();
 		Assert.True(shop.fbc.paymentSuccess);
 		Assert.Equal(500, shop.fbc.getLast()[0]);
 		Host.Run("wait 2");

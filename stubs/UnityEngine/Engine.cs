@@ -33,7 +33,7 @@ namespace UnityEngine
 		internal static Dictionary<string, Action> builders = new Dictionary<string, Action>();
 		internal static Dictionary<string, Object> prefabs = new Dictionary<string, Object>();
 		internal static string levelName = "", nextLevel;
-		internal static int frame, levelFrame, pressIndex = -1, hot;
+		internal static int frame, levelFrame, pressIndex = -1, pressNth, hot;
 		internal static string pressText, typed;
 		internal static bool down, held, up, releaseNext;
 		internal static Vector3 mouse;
@@ -96,6 +96,7 @@ namespace UnityEngine
 				if (Alive(b))
 				{
 					GUI.skin = null;
+					GUILayout.area = null;
 					Send(b, "OnGUI");
 				}
 			foreach (var co in routines.ToArray())
@@ -216,8 +217,9 @@ namespace UnityEngine
 		}
 
 		// GUI
-		internal static int Draw(string kind, string text)
+		internal static int Draw(string kind, string text, Rect r)
 		{
+			if (GUILayout.area is Rect a && (r.x >= a.width || r.y >= a.height || r.x + r.width <= 0 || r.y + r.height <= 0)) return -1;
 			drawing.Add(new Control(drawing.Count, kind, text ?? ""));
 			return drawing.Count - 1;
 		}
@@ -226,7 +228,8 @@ namespace UnityEngine
 
 		internal static bool Pressed(int index)
 		{
-			if (index != pressIndex || drawing[index].Text != pressText) return false;
+			if (index < 0 || pressIndex < 0 || drawing[index].Kind != "button" || drawing[index].Text != pressText
+				|| drawing.FindAll(k => k.Kind == "button" && k.Text == pressText).Count != pressNth) return false;
 			pressIndex = -1;
 			return true;
 		}
@@ -243,6 +246,7 @@ namespace UnityEngine
 			if (index < 0 || index >= Controls.Count) return false;
 			pressIndex = index;
 			pressText = Controls[index].Text;
+			pressNth = Controls.GetRange(0, index + 1).FindAll(k => k.Kind == "button" && k.Text == pressText).Count;
 			hot = index + 1;
 			down = held = true;
 			pointed = null;

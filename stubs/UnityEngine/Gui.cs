@@ -44,13 +44,13 @@ namespace UnityEngine
 		public static int depth;
 
 		static string Name(Texture t) => t ? t.name : "";
-		public static bool Button(Rect position, string text, GUIStyle style = null) => Engine.Pressed(Engine.Draw("button", text));
-		public static bool Button(Rect position, Texture image, GUIStyle style = null) => Engine.Pressed(Engine.Draw("button", Name(image)));
-		public static void Label(Rect position, string text, GUIStyle style = null) => Engine.Draw("label", text);
-		public static void Label(Rect position, Texture image, GUIStyle style = null) => Engine.Draw("label", Name(image));
-		public static void Box(Rect position, string text, GUIStyle style = null) => Engine.Draw("box", text);
-		public static void Box(Rect position, Texture image, GUIStyle style = null) => Engine.Draw("box", Name(image));
-		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode = ScaleMode.StretchToFill, bool alphaBlend = true) => Engine.Draw("texture", Name(image));
+		public static bool Button(Rect position, string text, GUIStyle style = null) => Engine.Pressed(Engine.Draw("button", text, position));
+		public static bool Button(Rect position, Texture image, GUIStyle style = null) => Engine.Pressed(Engine.Draw("button", Name(image), position));
+		public static void Label(Rect position, string text, GUIStyle style = null) => Engine.Draw("label", text, position);
+		public static void Label(Rect position, Texture image, GUIStyle style = null) => Engine.Draw("label", Name(image), position);
+		public static void Box(Rect position, string text, GUIStyle style = null) => Engine.Draw("box", text, position);
+		public static void Box(Rect position, Texture image, GUIStyle style = null) => Engine.Draw("box", Name(image), position);
+		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode = ScaleMode.StretchToFill, bool alphaBlend = true) => Engine.Draw("texture", Name(image), position);
 		public static string TextField(Rect position, string text, int maxLength = int.MaxValue)
 		{
 			if (Engine.typed != null)
@@ -59,14 +59,15 @@ namespace UnityEngine
 				Engine.typed = null;
 			}
 			if (text != null && text.Length > maxLength) text = text.Substring(0, maxLength);
-			Engine.Draw("textfield", text);
+			Engine.Draw("textfield", text, position);
 			return text;
 		}
 	}
 
 	public static class GUILayout
 	{
-		public static void BeginArea(Rect screenRect) { }
-		public static void EndArea() { }
+		internal static Rect? area;
+		public static void BeginArea(Rect screenRect) => area = screenRect;
+		public static void EndArea() => area = null;
 	}
 }

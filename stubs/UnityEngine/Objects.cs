@@ -177,9 +177,15 @@ namespace UnityEngine
 
 	public class Animation : Behaviour
 	{
+		string clip;
+		int lastFrame;
+
 		public bool Play(string animation)
 		{
-			Engine.Print("animation " + animation);
+			// a clip that is already playing goes on without starting again
+			if (animation != clip || Engine.frame > lastFrame + 1) Engine.Print("animation " + animation);
+			clip = animation;
+			lastFrame = Engine.frame;
 			return true;
 		}
 	}
