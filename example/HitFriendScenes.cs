@@ -11,15 +11,7 @@ public static partial class Host
 
 	static void BuildHitFriend()
 	{
-		var gc = Add<GameController>(Body("_GM", typeof(AudioSource)));
-		gc.gameType = "fbh";
-		gc.mgSkin = new GUISkin { name = "mgSkin" };
-		gc.textury = Art("textury", 2);
-		gc.ballTextures = Art("ballTextures", 4);
-		gc.btnRefresh = Art("btnRefresh");
-		gc.btnMenu = Art("btnMenu");
-		gc.coinTexture = Art("coinTexture");
-		gc.startTime = 1;
+		Game("fbh");
 		var scene = Add<SceneHitFriends>(Body("SceneHitFriends", typeof(XmlReadAndSave)));
 		scene.numberOfKicks = 10;
 		scene.levelText = "Hit your friend";
@@ -42,11 +34,5 @@ public static partial class Host
 		}
 		Ball(new GameObject("lopta.HQ"));
 		Add<NextBall>(Body("NextBall", typeof(Collider))).waitTime = 1;
-		var shop = Add<Shopping>(Body("shop", typeof(ConsoleBase)));
-		shop.textury = Art("textury", 11);
-		shop.ShopGUI = new GUISkin { name = "ShopGUI" };
-		var camera = Body("Main Camera", typeof(Camera));
-		camera.tag = "MainCamera";
-		camera.transform.position = new Vector3(0, 2, -10);
 	}
 }

@@ -40,10 +40,11 @@ public static partial class Host
 		}
 	}
 
-	static void BuildLevel(string scene)
+	// What every game scene has: _GM with GameController, the shop and the camera.
+	static GameController Game(string gameType)
 	{
-		var gm = Body("_GM", typeof(AudioSource));
-		var gc = Add<GameController>(gm);
+		var gc = Add<GameController>(Body("_GM", typeof(AudioSource)));
+		gc.gameType = gameType;
 		gc.mgSkin = new GUISkin { name = "mgSkin" };
 		gc.textury = Art("textury", 2);
 		gc.ballTextures = Art("ballTextures", 4);
@@ -51,7 +52,16 @@ public static partial class Host
 		gc.btnMenu = Art("btnMenu");
 		gc.coinTexture = Art("coinTexture");
 		gc.startTime = 1;
-		var sb = Add<ScenaBasic>(gm);
+		Shop();
+		var camera = Body("Main Camera", typeof(Camera));
+		camera.tag = "MainCamera";
+		camera.transform.position = new Vector3(0, 2, -10);
+		return gc;
+	}
+
+	static void BuildLevel(string scene)
+	{
+		var sb = Add<ScenaBasic>(Game(null).gameObject);
 		sb.numberOfKicks = 3;
 		sb.levelText = "Hit the targets";
 		var ball = Ball(new GameObject("lopta.HQ"));
@@ -67,12 +77,6 @@ public static partial class Host
 		Add<ForAllObjects>(Body("detarget", typeof(Collider), typeof(AudioSource))).isDeTarget = true;
 		Add<NextBall>(Body("NextBall", typeof(Collider))).waitTime = 1;
 		Body("MoveOutTrigger", typeof(Collider), typeof(MoveOutTrigger));
-		var shop = Add<Shopping>(Body("shop", typeof(ConsoleBase)));
-		shop.textury = Art("textury", 11);
-		shop.ShopGUI = new GUISkin { name = "ShopGUI" };
-		var camera = Body("Main Camera", typeof(Camera));
-		camera.tag = "MainCamera";
-		camera.transform.position = new Vector3(0, 2, -10);
 		if (scene == "dvor-tutorial-01") Add<Tutorial>(Body("tutorial")).lopticka = Body("lopticka", typeof(Animation));
 		if (scene == "dvor-tutorial-03")
 		{
@@ -86,6 +90,7 @@ public static partial class Host
 		var crate = Add<BreakableObjects>(Body("crate", typeof(Rigidbody), typeof(Collider)));
 		crate.magnitudeForBreak = 5;
 		crate.breakable = broken;
+		var camera = GameObject.Find("Main Camera");
 		Add<CameraLookAt>(camera).target = ball.transform;
 		var back = Add<CameraTargetToBall>(camera);
 		back.moveFromTarget = true;
