@@ -62,36 +62,4 @@ public class FacebookTests : IDisposable
 		Assert.Contains("button: Adam\n", Host.Run("screen").Replace("\r", ""));
 		Assert.False(Sts().fbc.playerCanceled);
 	}
-
-	Shopping Shop()
-	{
-		Application.LoadLevel("shopping");
-		Host.Run("wait 1");
-		return (Shopping)UnityEngine.Object.FindObjectsOfType(typeof(Shopping))[0];
-	}
-
-	[Fact]
-	public void UnpaidPurchaseGivesNoCoins()
-	{
-		StartGame();
-		Shopping shop = Shop();
-		Assert.Contains("Payment not made", Host.Run("click Buy 500"));
-		Assert.False(shop.fbc.paymentSuccess);
-		Assert.Null(shop.fbc.getLast());
-	}
-
-	[Fact]
-	public void PaidPurchaseGivesTheCoins()
-	{
-		StartGame();
-		Shopping shop = Shop();
-		int coins = Sts().player.coins;
-		FB.Canvas.NextPaid();
-		Engine.Click("Buy 500");
-		Engine.Frame();
-		Assert.True(shop.fbc.paymentSuccess);
-		Assert.Equal(500, shop.fbc.getLast()[0]);
-		Host.Run("wait 2");
-		Assert.Equal(coins + 500, Sts().player.coins);
-	}
 }

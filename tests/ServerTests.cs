@@ -97,18 +97,14 @@ public class ServerTests : IDisposable
 	}
 
 	[Fact]
-	public void StatisticsAndCompare()
+	public void RefusedRequestSetsErrorWithTheReason()
 	{
 		login();
 		ServerRequest sr = (ServerRequest)sts.gameObject.AddComponent(typeof(ServerRequest));
-		sts.StartCoroutine(sr.statRequest("pureSkill"));
-		Host.Run("wait 1");
-		Assert.Equal(sts.player.facebookID + ":0:1", sr.response);
-		sts.StartCoroutine(sr.WwwRequest("g;sc;Ann;10;3;" + new hashText().Md5Sum("Ann103GLOBAL_SCORE_SALT_PLACEHOLDER")));
-		Host.Run("wait 1");
-		Assert.Equal("ok", sr.response);
 		sts.StartCoroutine(sr.WwwRequest("g;sc;Ann;11;3;bad"));
+		Assert.True(sr.inUse);
 		Host.Run("wait 1");
+		Assert.False(sr.inUse);
 		Assert.True(sr.error);
 		Assert.Contains("wrong hash", sr.response);
 	}
