@@ -82,6 +82,7 @@ public static partial class Host
 		{
 			Body("sipka-two", typeof(Renderer));
 			Add<TutorialMultishot>(Body("tutorial")).bFont = new Font { name = "bFont" };
+			Add<Tutorial2>(Body("tutorial2")).lopticka = Body("lopticka", typeof(Animation));
 		}
 		if (scene != "dvor-01") return;
 		Add<AdObjectForce>(Body("adObject", typeof(Rigidbody)));

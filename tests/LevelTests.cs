@@ -174,6 +174,8 @@ public class LevelTests : IDisposable
 	public void TutorialPlaysZoomPalec()
 	{
 		Assert.Contains("animation zoom_palec", Host.Run("click Start") + Host.Run("wait 3"));
+		Application.LoadLevel("dvor-tutorial-03");
+		Assert.Contains("animation zoom_palec", Host.Run("wait 1.5"));
 	}
 
 	[Fact]
