@@ -54,7 +54,7 @@ public class ScoreScreen : MonoBehaviour
 
 	public virtual IEnumerator stepFb()
 	{
-		if (this.fbc.isLogIn())
+		if (this.fbc.isLogIn() && this.step == 0)
 		{
 			this.step = 1;
 		}

@@ -33,6 +33,20 @@ public class FacebookTests : IDisposable
 	}
 
 	[Fact]
+	public void PlayerWithoutEmailStillPlays()
+	{
+		Host.Start(data);
+		string people = Path.Combine(data, "people.txt");
+		File.WriteAllText(people, "100001;Adam Kovac;;male;0\n100002;Eva Novakova;eva.novakova@example.com;female;1840\n");
+		FB.Reset(people);
+		string printed = Host.Run("wait 5");
+		Assert.DoesNotContain("Exception", printed);
+		Assert.Contains("button: Adam\n", Host.Run("screen").Replace("\r", ""));
+		Assert.Equal("100001", Sts().player.facebookID);
+		Assert.Null(Sts().player.mail);
+	}
+
+	[Fact]
 	public void StatisticsPanelListsScoresBestFirst()
 	{
 		StartGame();

@@ -109,7 +109,8 @@ public class HitFriendTests : IDisposable
 		Play();
 		var names = new[] { "BallPlus", "coin1", "coin5" };
 		foreach (var name in names) Copy(name);
-		foreach (var name in names) Host.Run("hit lopta.HQ " + name + "(Clone) 5");
+		// each bonus is touched twice before it goes
+		for (int i = 0; i < 2; i++) foreach (var name in names) Host.Run("hit lopta.HQ " + name + "(Clone) 5");
 		Host.Run("wait 1.4");
 		Assert.Equal(10, Gc.numberOfKicks);
 		Host.Run("wait 0.2");
@@ -130,6 +131,15 @@ public class HitFriendTests : IDisposable
 		Assert.Equal(20, Sts.hitFriendHS);
 		Assert.Contains("label:4.|texture:100001|label:Adam Kovac|label:20|", Screen);
 		Assert.Contains("box:Last game score: 20|box:Top one shot score: 20|box:Top shot speed: 28", Screen);
+	}
+
+	[Fact]
+	public void ScoreSheetShowsScoresPostedMeanwhile()
+	{
+		FB.API("/me/scores", HttpMethod.POST, null, new System.Collections.Generic.Dictionary<string, string> { { "score", "700" } });
+		Statistics();
+		Host.Run("wait 2.5");
+		Assert.Contains("label:3.|texture:100001|label:Adam Kovac|label:700|", Screen);
 	}
 
 	[Fact]

@@ -92,6 +92,17 @@ public class LevelTests : IDisposable
 	}
 
 	[Fact]
+	public void TargetWithoutItsOwnSoundScoresOnceForAHit()
+	{
+		Play();
+		UnityEngine.Object.Destroy(GameObject.Find("target1").audio);
+		Host.Run("wait 0.1");
+		Assert.DoesNotContain("Exception", Host.Run("hit target1 lopta.HQ 12"));
+		Host.Run("enter lopta.HQ target1");
+		Assert.Equal(100, GameController.score);
+	}
+
+	[Fact]
 	public void NextBallReadiesTheNextKick()
 	{
 		Play();

@@ -26,7 +26,7 @@ namespace Facebook
 		public static string UserId;
 		public static int Invitations, Uploads;
 
-		// Lines: id;full name;email;gender;score (0: none). The first logs in, the others are friends.
+		// Lines: id;full name;email;gender;score (0: none). The first logs in, the others are friends. An empty field is left out of the profile, as one not granted.
 		public static void Reset(string peopleFile)
 		{
 			people.Clear();
@@ -74,7 +74,7 @@ namespace Facebook
 					{ "payment_mobile_pricepoints", new { mobile_country = "US", pricepoints = new object[0] } } };
 				Dictionary<string, object> d = new Dictionary<string, object>();
 				foreach (string f in (q.Length > 1 ? q[1].Replace("fields=", "") : "id,name").Split(','))
-					d[f] = all[f];
+					if (!"".Equals(all[f])) d[f] = all[f];
 				r.Text = JsonSerializer.Serialize(d);
 			}
 			else if (path == "/me/friends")

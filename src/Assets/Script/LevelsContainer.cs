@@ -13,26 +13,35 @@ public class LevelsContainer
 	{
 		var serializer = new System.Xml.Serialization.XmlSerializer(typeof(LevelsContainer));
 		System.IO.Stream stream = new System.IO.FileStream(path, System.IO.FileMode.Create);
-		serializer.Serialize(stream, this);
-		stream.Close();
+		try {
+			serializer.Serialize(stream, this);
+		} finally {
+			stream.Close();
+		}
 	}
 	
 	public virtual void SaveText(string path)
 	{
 		var serializer = new System.Xml.Serialization.XmlSerializer(typeof(LevelsContainer));
 		System.Xml.XmlWriter Lol = System.Xml.XmlWriter.Create(path);
-		Debug.Log(serializer.ToString());
-		serializer.Serialize( Lol, this );
-		Lol.Close();
+		try {
+			Debug.Log(serializer.ToString());
+			serializer.Serialize( Lol, this );
+		} finally {
+			Lol.Close();
+		}
 	}
 	
 	public static LevelsContainer Load(string path)
 	{
 		var serializer = new System.Xml.Serialization.XmlSerializer(typeof(LevelsContainer));
 		System.IO.Stream stream = new System.IO.FileStream(path, System.IO.FileMode.Open);
-		LevelsContainer container = serializer.Deserialize(stream) as LevelsContainer;
-		stream.Close();
-		return container;
+		try {
+			LevelsContainer container = serializer.Deserialize(stream) as LevelsContainer;
+			return container;
+		} finally {
+			stream.Close();
+		}
 	}
 	
 	public static LevelsContainer LoadFromText(string text) 

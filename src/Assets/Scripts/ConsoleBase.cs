@@ -61,8 +61,14 @@ public class ConsoleBase : MonoBehaviour {
 		return (Dictionary<string, object>)Json.Deserialize(r.Text);
 	}
 
-	string profile (string field) {
-		return me == null ? null : (string)me[field];
+	//null where a failed or partial answer lacks the field
+	static object field (Dictionary<string, object> d, string name) {
+		object value;
+		return d != null && d.TryGetValue(name, out value) ? value : null;
+	}
+
+	string profile (string name) {
+		return (string)field(me, name);
 	}
 
 	public virtual bool isLogIn () { return FB.IsLoggedIn; }
@@ -74,7 +80,7 @@ public class ConsoleBase : MonoBehaviour {
 
 	public virtual void loadFriendsData () {
 		FB.API("/me/friends", HttpMethod.GET, delegate (FBResult r) {
-			friends = (List<object>)json(r)["data"];
+			friends = (List<object>)field(json(r), "data") ?? friends;
 			foreach (Dictionary<string, object> friend in friends)
 				setUserPhoto((string)friend["id"]);
 		});
@@ -126,8 +132,11 @@ public class ConsoleBase : MonoBehaviour {
 
 	public virtual void QueryScores () {
 		FB.API("/app/scores", HttpMethod.GET, delegate (FBResult r) {
+			List<object> data = (List<object>)field(json(r), "data");
+			if (data == null)
+				return;
 			scores = new List<ScoreRow>();
-			foreach (Dictionary<string, object> d in (List<object>)json(r)["data"]) {
+			foreach (Dictionary<string, object> d in data) {
 				Dictionary<string, object> user = (Dictionary<string, object>)d["user"];
 				ScoreRow row = new ScoreRow();
 				row.id = (string)user["id"];
@@ -207,7 +216,9 @@ public class ConsoleBase : MonoBehaviour {
 
 	public virtual void GetUserCurrency () {
 		FB.API("/me?fields=currency", HttpMethod.GET, delegate (FBResult r) {
-			Dictionary<string, object> currency = (Dictionary<string, object>)json(r)["currency"];
+			Dictionary<string, object> currency = (Dictionary<string, object>)field(json(r), "currency");
+			if (currency == null)
+				return;
 			userCurrency = (string)currency["user_currency"];
 			exchange = System.Convert.ToDouble(currency["currency_exchange_inverse"]);
 		});
@@ -222,7 +233,7 @@ public class ConsoleBase : MonoBehaviour {
 
 	public virtual void GetMobilePricePoints () {
 		FB.API("/me?fields=payment_mobile_pricepoints", HttpMethod.GET, delegate (FBResult r) {
-			mobilePricePoints = (List<object>)((Dictionary<string, object>)json(r)["payment_mobile_pricepoints"])["pricepoints"];
+			mobilePricePoints = (List<object>)field((Dictionary<string, object>)field(json(r), "payment_mobile_pricepoints"), "pricepoints") ?? mobilePricePoints;
 		});
 	}
 
@@ -239,7 +250,7 @@ public class ConsoleBase : MonoBehaviour {
 		FB.Canvas.Pay("coins" + packageCoins[i], "purchaseitem", 1, delegate (FBResult r) {
 			Dictionary<string, object> payment = json(r);
 			if (!payment.ContainsKey("status")) {
-				Debug.Log("Payment not made: " + payment["error_message"]);
+				Debug.Log("Payment not made: " + field(payment, "error_message"));
 				return;
 			}
 			last = new Array();
@@ -253,7 +264,7 @@ public class ConsoleBase : MonoBehaviour {
 	public virtual void buySubscription (int amount, int months) {
 		FB.Canvas.Pay("membership" + amount + "x" + months, "create_subscription", 1, delegate (FBResult r) {
 			Dictionary<string, object> payment = json(r);
-			Debug.Log(payment.ContainsKey("status") ? "Membership paid: " + payment["payment_id"] : "Membership not paid: " + payment["error_message"]);
+			Debug.Log(payment.ContainsKey("status") ? "Membership paid: " + payment["payment_id"] : "Membership not paid: " + field(payment, "error_message"));
 		});
 	}
 

@@ -146,10 +146,10 @@ public class SceneToScene : MonoBehaviour
 
 			}
 
-			if (Boo.Lang.Runtime.RuntimeServices.ToBool(a[4])){
+			if (a.Count > 4 && Boo.Lang.Runtime.RuntimeServices.ToBool(a[4])){
 				PlayerStat.worldPosition = System.Convert.ToInt32(a[4]);
 			}
-			if (Boo.Lang.Runtime.RuntimeServices.ToBool(a[3])){
+			if (a.Count > 3 && Boo.Lang.Runtime.RuntimeServices.ToBool(a[3])){
 				PlayerStat.worldPositionPercent =  System.Convert.ToInt32(a[3]);
 			}
 

@@ -73,9 +73,9 @@ public class FinalScreen : MonoBehaviour
 				Application.OpenURL("https://twitter.com/ExampleStudio");
 			if (GUI.Button(new Rect(Screen.width/2 - 150, Screen.height - tPosition + 1240, 128, 128), textureFktimg6)) {
 			}
-			if (GUI.Button(new Rect(Screen.width/2 - 150, Screen.height - tPosition + 1240, 128, 128), textureFktimg7)){
+			if (GUI.Button(new Rect(Screen.width/2 - 150, Screen.height - tPosition + 1440, 128, 128), textureFktimg7)){
 			}
-			if (GUI.Button(new Rect(Screen.width/2 - 150, Screen.height - tPosition + 1240, 128, 128), textureFktimg8)){
+			if (GUI.Button(new Rect(Screen.width/2 - 150, Screen.height - tPosition + 1640, 128, 128), textureFktimg8)){
 			}
 			GUI.DrawTexture(new Rect(Screen.width/2 - 80, Screen.height - tPositionSecond - 20, 450, 144), textureEvvetoTitle, ScaleMode.ScaleToFit, true);
 			GUI.Label(new Rect(Screen.width/2 - 1, Screen.height - tPositionSecond + 150, 320, 45), creditsText + "", guiStyleScreen);	

@@ -74,7 +74,7 @@ public class ForAllObjects : MonoBehaviour
 		ForAllObjects Skym  = (ForAllObjects)other.GetComponent(typeof(ForAllObjects));
 		
 		if (Skym) {
-			if (((AudioSource )other.GetComponent(typeof(AudioSource ))) == null) other.AddComponent(typeof(AudioSource ));
+			if (((AudioSource )GetComponent(typeof(AudioSource ))) == null) gameObject.AddComponent(typeof(AudioSource ));
 			
 			koliziaSkym = Skym.objectTypePrimary;
 			koliziaKto = objectTypePrimary;
@@ -162,6 +162,7 @@ public class ForAllObjects : MonoBehaviour
 	}
 
 	public virtual void  OnTriggerEnter (Collider other){
+	  colisionPowerForPoint = 0; //a trigger has no collision strength
 	  if (isTarget)
 	  {
 		  if (hitOn == null){

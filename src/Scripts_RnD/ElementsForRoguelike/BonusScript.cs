@@ -16,6 +16,7 @@ public class BonusScript : MonoBehaviour
 	public Texture2D[] textury;
 	public Texture2D activeTexture;
 	public myGui myGui;
+	private bool taken;
 
 	public void Start() {
 		this.myGui = new myGui();
@@ -28,7 +29,8 @@ public class BonusScript : MonoBehaviour
 	public void Update() {}
 
 	public IEnumerator OnCollisionEnter(Collision col) {
-		if (col.gameObject.name == "lopta.HQ") {
+		if (col.gameObject.name == "lopta.HQ" && !taken) {
+			taken = true;
 			if (type == "bonusBall") {
 				ballPossition.x = 350 * this.myGui.x;
 				ballPossition.y = 220 * this.myGui.y;
@@ -69,7 +71,7 @@ public class BonusScript : MonoBehaviour
 
 		if (startAnimationCoin) coinAnimation();
 
-		if (ballPossition.x < 410) ballPossition.x = ballPossition.x + 1;
+		if (coinPossition.x < 410) coinPossition.x = coinPossition.x + 1;
 
 		if (coinPossition.y > 0)
 		{
@@ -80,7 +82,7 @@ public class BonusScript : MonoBehaviour
 
 		if (startAnimationCoin5) coinAnimation5();
 
-		if (ballPossition.x < 410) ballPossition.x = ballPossition.x + 1;
+		if (coinPossition.x < 410) coinPossition.x = coinPossition.x + 1;
 
 		if (coinPossition.y > 0)
 		{

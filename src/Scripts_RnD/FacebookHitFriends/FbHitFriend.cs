@@ -36,7 +36,7 @@ public class FbHitFriend : MonoBehaviour
 
 		if (!string.IsNullOrEmpty(lastHit) && lastHit == hitFriendID) {
 			int tempPoints = lastHitPower * 2;
-			if (sts.lastHitGameTopPoints < lastHitPower) sts.lastHitGameTopPoints = lastHitPower;
+			if (sts != null && sts.lastHitGameTopPoints < lastHitPower) sts.lastHitGameTopPoints = lastHitPower;
 			GameController.changeScore(tempPoints);
 			lastHit = null;
 		}

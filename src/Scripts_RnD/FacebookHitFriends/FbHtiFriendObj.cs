@@ -15,7 +15,7 @@ public class FbHtiFriendObj : MonoBehaviour
 	public void Update() {
 		if (startAnimation) {
 			if (this.collider) Destroy(this.collider);
-			if (this.gameObject.transform.localScale.x > 0.01f) this.gameObject.transform.localScale -= new Vector3(0.08f, 0.08f, 0.08f);
+			if (this.gameObject.transform.localScale.x > 0.08f) this.gameObject.transform.localScale -= new Vector3(0.08f, 0.08f, 0.08f);
 		}
 	}
 

@@ -184,10 +184,14 @@ public class GameController : MonoBehaviour
 				{
 					addname = "000" + cnt;
 				}
+				else
+				{
+					addname = "00" + cnt;
+				}
 			}
 		}
 
-		Application.CaptureScreenshot(Application.persistentDataPath + "-" + addname + ".png");
+		Application.CaptureScreenshot(Application.persistentDataPath + "/" + addname + ".png");
 	}
 	public static void changeScore(int addScore)
 	{

@@ -67,7 +67,11 @@ public class Menu : MonoBehaviour
 		{
 			addname = "000" + cnt;
 		}
-		Application.CaptureScreenshot(Application.persistentDataPath + "-" + addname + ".png");
+		else
+		{
+			addname = "00" + cnt;
+		}
+		Application.CaptureScreenshot(Application.persistentDataPath + "/" + addname + ".png");
 	}
 
 	public virtual void Update()
