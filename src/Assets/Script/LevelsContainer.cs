@@ -23,12 +23,12 @@ public class LevelsContainer
 	public virtual void SaveText(string path)
 	{
 		var serializer = new System.Xml.Serialization.XmlSerializer(typeof(LevelsContainer));
-		System.Xml.XmlWriter Lol = System.Xml.XmlWriter.Create(path);
+		System.Xml.XmlWriter writer = System.Xml.XmlWriter.Create(path);
 		try {
 			Debug.Log(serializer.ToString());
-			serializer.Serialize( Lol, this );
+			serializer.Serialize( writer, this );
 		} finally {
-			Lol.Close();
+			writer.Close();
 		}
 	}
 	
@@ -37,8 +37,7 @@ public class LevelsContainer
 		var serializer = new System.Xml.Serialization.XmlSerializer(typeof(LevelsContainer));
 		System.IO.Stream stream = new System.IO.FileStream(path, System.IO.FileMode.Open);
 		try {
-			LevelsContainer container = serializer.Deserialize(stream) as LevelsContainer;
-			return container;
+			return serializer.Deserialize(stream) as LevelsContainer;
 		} finally {
 			stream.Close();
 		}
