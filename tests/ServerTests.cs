@@ -40,7 +40,7 @@ public class ServerTests : IDisposable
 	public void FailedAnswerLeavesNoLevels()
 	{
 		Host.Start(data);
-		sts.procesLoadData("error;;;;");
+		sts.processLoadData("error;;;;");
 		Assert.Empty(sts.lc.Levels);
 		Assert.False(sts.firstLoadData);
 	}
@@ -50,7 +50,7 @@ public class ServerTests : IDisposable
 	{
 		Host.Start(data);
 		Player saved = new Player { name = "Ann", facebookID = "7", coins = 5 };
-		sts.procesLoadData("ok;" + sts.ser.serializeObject(saved) + ";;42;3");
+		sts.processLoadData("ok;" + sts.ser.serializeObject(saved) + ";;42;3");
 		Assert.Equal(22, sts.lc.Levels.Count);
 		Assert.True(sts.firstLoadData);
 		Assert.Equal("Ann", sts.player.name);

@@ -197,7 +197,7 @@ public class MenuGui : MonoBehaviour{
 		GUI.DrawTexture(new Rect((56+mainMenuScroll.x)*myGui.x,(67+mainMenuScroll.y)*myGui.y,(148)*myGui.x,(75)*myGui.y), textury[5], ScaleMode.StretchToFill);
 			if (GUI.Button(new Rect((56+mainMenuScroll.x)*myGui.x,(67+mainMenuScroll.y)*myGui.y,(148)*myGui.x,(95)*myGui.y), "Hit friend"))
 			{
-				sts.ll("hitFriend");
+				sts.loadLevel("hitFriend");
 				sts.hitFriendHS=fbc.getPlayerHighScore();	}
 							
 		GUI.DrawTexture(new Rect((218+mainMenuScroll.x)*myGui.x,(67+mainMenuScroll.y)*myGui.y,(148)*myGui.x,(75)*myGui.y), textury[6], ScaleMode.StretchToFill);
@@ -221,7 +221,7 @@ public class MenuGui : MonoBehaviour{
 			GUI.Label(new Rect((68+mainMenuScroll.x)*myGui.x,(240+mainMenuScroll.y)*myGui.y,(300)*myGui.x,(122)*myGui.y), "Lvl complete: <b>"+sts.pp.lvlDone+"</b> / <b>"+(sts.pp.openLevels+sts.pp.closeLevels)+"</b>");
 		if (GUI.Button(new Rect((270+mainMenuScroll.x)*myGui.x,(271+mainMenuScroll.y)*myGui.y,(120)*myGui.x,(30)*myGui.y), "Statistics"))
 			{
-			sts.ll("FbStatistics");
+			sts.loadLevel("FbStatistics");
 				}
 		mSkin.button.fontSize=(int)(12*myGui.fs);
 		if (GUI.Button(new Rect((140+mainMenuScroll.x)*myGui.x,(271+mainMenuScroll.y)*myGui.y,(120)*myGui.x,(30)*myGui.y), "Invite Friends \nearn bonus"))
@@ -277,7 +277,7 @@ public class MenuGui : MonoBehaviour{
 			chooseGame();
 		if(subStatWindow=="fb"||subStatWindow=="global")
 				if (GUI.Button(new Rect((586+mainMenuScroll.x)*myGui.x,(270+mainMenuScroll.y)*myGui.y,(180)*myGui.x,(32)*myGui.y), "More statistics"))	{
-						sts.ll("FbStatistics");
+						sts.loadLevel("FbStatistics");
 				}
 		if(subStatWindow!="chooseGame")
 		{
@@ -373,7 +373,7 @@ public class MenuGui : MonoBehaviour{
 								if (GUI.Button(new Rect((410+posun.x+mainMenuScroll.x)*myGui.x,(80+posun.y+mainMenuScroll.y)*myGui.y,(120)*myGui.x,(80)*myGui.y), "<size=15>"+level.Name+"</size> \n"+level.userBestScore))
 									{
 									sts.nowPlayedLevel=level.lvlPositonId;
-									sts.ll(level.Scena);
+									sts.loadLevel(level.Scena);
 									}
 							}
 						else

@@ -120,7 +120,6 @@ public class SceneToScene : MonoBehaviour
 	public virtual  void loadData ( string type  ) {
 		Debug.Log("loadData "+type);
 		Util.Log("loadData "+type);
-		Array a = new Array();
 
 		
 		Debug.Log("loadData web");
@@ -130,10 +129,9 @@ public class SceneToScene : MonoBehaviour
 	}
 
 	
-	public virtual  void procesLoadData ( string responseData  ) {
+	public virtual  void processLoadData ( string responseData  ) {
 	
-		Array a = new Array();
-		a = responseData.Split(";"[0]);
+		Array a = responseData.Split(';');
 		
 		if (a.Count > 2){
 		
@@ -178,8 +176,8 @@ public class SceneToScene : MonoBehaviour
 
 			
 		}else{
-			Debug.Log("nieco sa pokazilo procesLoadData");
-			Util.Log("nieco sa pokazilo procesLoadData");			
+			Debug.Log("nieco sa pokazilo processLoadData");
+			Util.Log("nieco sa pokazilo processLoadData");			
 		}
 
 		
@@ -191,7 +189,7 @@ public class SceneToScene : MonoBehaviour
 	
 	
 
-	public virtual  void ll ( string levelName  ) {
+	public virtual  void loadLevel ( string levelName  ) {
 
 		waitForLoadLevel = levelName;
 		if (Application.GetStreamProgressForLevel(levelName) == 1 )	{
@@ -244,7 +242,7 @@ public class SceneToScene : MonoBehaviour
 		}
 
 		if (sr.type == "loadData" && !string.IsNullOrEmpty(sr.response)){
-			procesLoadData(sr.response);
+			processLoadData(sr.response);
 			sr.type = string.Empty;
 			sr.response = string.Empty;
 		}
@@ -256,7 +254,7 @@ public class SceneToScene : MonoBehaviour
 	public virtual  void OnGUI () {
 
 		if (Application.loadedLevelName == "loading" && Time.timeSinceLevelLoad > 3){
-			ll("menu_oble");
+			loadLevel("menu_oble");
 			GUI.DrawTexture(new Rect(0 * myGui.x, 0 * myGui.y, 800 * myGui.x, 480 * myGui.y), manual);
 			GUI.skin.box.fontSize = 50;
 			GUI.skin.box.normal.textColor = Color.red;
@@ -291,25 +289,23 @@ public class SceneToScene : MonoBehaviour
 			GUI.skin.box.normal.textColor = Color.red;
 			GUI.Box(new Rect(0, 0, Screen.width, Screen.height), Mathf.Round(Application.GetStreamProgressForLevel(waitForLoadLevel) * 100) + " %");
 			if (!(waitTime >= Time.timeSinceLevelLoad) ){
-				ll(waitForLoadLevel);
+				loadLevel(waitForLoadLevel);
 			}
 		}
 	}
 
 	//NASTUPNOST / stats / jake mam skore
 	public virtual  string getStats (int sceneID  ) {
-		string a = null;
 		
 		
 		
 		
-		a = "\r\n" +
+		return "\r\n" +
 			"Score:\r\n<size="+30 * myGui.fs+">"+GameController.score+"</size> \r\n\r\n" +
 			"High Score:\r\n<size="+30 * myGui.fs+">"+lc.Levels[sceneID].userBestScore+"</size> \r\n\r\n" +
 			"Total points for this scene:\r\n<size="+30 * myGui.fs+">"+lc.Levels[sceneID].userAllScore+"</size> \r\n\r\n" +
 			"Success / played :\r\n<size="+30 * myGui.fs+">"+lc.Levels[sceneID].userAllsuccess+" / "+lc.Levels[sceneID].userAllplayed +"</size> \r\n"
 			;
-		return a;
 	}
 
 

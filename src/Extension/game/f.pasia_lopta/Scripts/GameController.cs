@@ -364,7 +364,7 @@ public class GameController : MonoBehaviour
 			sts.failGame();
 			if (gameType == "fbh")
 			{
-				sts.ll("FbStatistics");
+				sts.loadLevel("FbStatistics");
 				((SceneToScene)GameObject.Find("_GM_sceneToscene").GetComponent(typeof(SceneToScene))).keepScore = score;
 			}
 			else
@@ -490,7 +490,7 @@ public class GameController : MonoBehaviour
 			{
 				if (Application.loadedLevelName == "hitFriend")
 				{
-					sts.ll("hitFriend");
+					sts.loadLevel("hitFriend");
 				}
 				else
 				{
