@@ -39,7 +39,7 @@ public class GameController : MonoBehaviour
 	private bool soundEffects;
 	public int numberOfKicks;
 	public string typeOfBall;
-	private GameObject actvieBallObject;
+	private GameObject activeBallObject;
 	private UnityScript.Lang.Array otherBall;
 	private Shopping shop;
 	public Texture2D screenPhoto;
@@ -81,7 +81,7 @@ public class GameController : MonoBehaviour
 		}
 		nextControlTime = controlTargetTime + Time.time;
 		soundEffects = sts.soundEffects;
-		actvieBallObject = GameObject.Find("lopta.HQ");
+		activeBallObject = GameObject.Find("lopta.HQ");
 		loadAllBall();
 		shop = (Shopping)GameObject.Find("shop").GetComponent(typeof(Shopping));
 		shop.open = false;
@@ -93,7 +93,7 @@ public class GameController : MonoBehaviour
 	{
 		if (Input.GetMouseButtonDown(0) && GUIUtility.hotControl != 0)
 		{
-			((lopta)actvieBallObject.GetComponent(typeof(lopta))).canKick = false;
+			((lopta)activeBallObject.GetComponent(typeof(lopta))).canKick = false;
 		}
 		if (mainMenuScroll.x != 0)
 		{
@@ -158,12 +158,12 @@ public class GameController : MonoBehaviour
 			instance = RuntimeServices.Coerce(instance, typeof(GameObject));
 		}
 		GameObject go = (GameObject)instance;
-		Vector3 pos = actvieBallObject.transform.position;
-		Destroy(actvieBallObject);
-		((UnityEngine.Object)go.transform).name = "lopta.HQ";
-		actvieBallObject = go;
-		actvieBallObject.transform.position = pos;
-		((lopta)actvieBallObject.GetComponent(typeof(lopta))).canKick = false;
+		Vector3 pos = activeBallObject.transform.position;
+		Destroy(activeBallObject);
+		go.transform.name = "lopta.HQ";
+		activeBallObject = go;
+		activeBallObject.transform.position = pos;
+		((lopta)activeBallObject.GetComponent(typeof(lopta))).canKick = false;
 	}
 	public virtual void captureScreen()
 	{
@@ -212,7 +212,7 @@ public class GameController : MonoBehaviour
 	{
 		if (mess == "targetControll")
 		{
-			yield return  new WaitForSeconds((float)3);
+			yield return  new WaitForSeconds(3);
 			controlTargetMoves(mess2);
 		}
 		if (mess == "start")
@@ -238,13 +238,13 @@ public class GameController : MonoBehaviour
 				while (i < numberOfKicks)
 				{
 					yield return new WaitForSeconds(0.5f);
-					score = (int)((float)score * 1.8f);
+					score = (int)(score * 1.8f);
 					i++;
 				}
 			}
 			sts.saveScore(score);
 			countingScore = false;
-			yield return new WaitForSeconds((float)2);
+			yield return new WaitForSeconds(2);
 			showScreen = "endLevelScreen";
 		}
 		if (mess == "nextBall")
@@ -289,7 +289,7 @@ public class GameController : MonoBehaviour
 					}
 				}
 			}
-			yield return new WaitForSeconds(UnityEngine.Random.Range(0.5f, (float)4));
+			yield return new WaitForSeconds(UnityEngine.Random.Range(0.5f, 4f));
 			if (!screenPhoto)
 			{
 				StartCoroutine_Auto(takePhoto());
@@ -353,7 +353,7 @@ public class GameController : MonoBehaviour
 			}
 			else
 			{
-				yield return new WaitForSeconds((float)3);
+				yield return new WaitForSeconds(3);
 			}
 			Application.LoadLevel(Application.loadedLevel);
 			score = 0;
@@ -370,7 +370,7 @@ public class GameController : MonoBehaviour
 			else
 			{
 				showScreen = "pleasWaitScreen";
-				yield return new WaitForSeconds((float)3);
+				yield return new WaitForSeconds(3);
 				showScreen = "endLevelFailScreen";
 				set_gameStatus("fail");
 				countingScore = false;
@@ -430,13 +430,13 @@ public class GameController : MonoBehaviour
 	}
 	public virtual void soundEffectOff()
 	{
-		AudioListener.volume = (float)0;
+		AudioListener.volume = 0;
 	}
 	public virtual void soundEffectOn()
 	{
 		if (soundEffects)
 		{
-			AudioListener.volume = (float)1;
+			AudioListener.volume = 1;
 		}
 	}
 	public virtual void saveSceneParam()
@@ -456,7 +456,7 @@ public class GameController : MonoBehaviour
 		}
 		if (gameObjectsWithLayer.Count != 0)
 		{
-			return (GameObject[])gameObjectsWithLayer.ToArray();
+			return gameObjectsWithLayer.ToArray();
 		}
 		return null;
 	}
@@ -544,14 +544,13 @@ public class GameController : MonoBehaviour
 	}
 	public virtual void getBallButton()
 	{
-		GameController controller = this;
 		if (numberOfKicks > 0)
 		{
 			if (GUI.Button(new Rect(42 * myGui.x, 420 * myGui.y, 154 * myGui.x, 40 *myGui.y), numberOfKicks + " default"))
 			{
-				((lopta)actvieBallObject.GetComponent(typeof(lopta))).setStart(true);
+				((lopta)activeBallObject.GetComponent(typeof(lopta))).setStart(true);
 				typeOfBall = "default";
-				controller.changeBall(0);
+				changeBall(0);
 			}
 		}
 		else
@@ -559,9 +558,9 @@ public class GameController : MonoBehaviour
 			if (GUI.Button(new Rect(42 * myGui.x, 420 * myGui.y, 154 * myGui.x, 40 *myGui.y), " Game over "))
 			{
 
-				((lopta)actvieBallObject.GetComponent(typeof(lopta))).setStart(true);
+				((lopta)activeBallObject.GetComponent(typeof(lopta))).setStart(true);
 				typeOfBall = "default";
-				controller.changeBall(0);
+				changeBall(0);
 			}
 		}
 		GUI.Label(new Rect(0 * myGui.x, 410 * myGui.y, 60 * myGui.x, 60 * myGui.y), ballTextures[0]);
@@ -574,9 +573,9 @@ public class GameController : MonoBehaviour
 			}
 			else
 			{
-				((lopta)actvieBallObject.GetComponent(typeof(lopta))).setStart(true);
+				((lopta)activeBallObject.GetComponent(typeof(lopta))).setStart(true);
 				typeOfBall = "ball";
-				controller.changeBall(0);
+				changeBall(0);
 			}
 		}
 		GUI.Label(new Rect(0 * myGui.x, 290 * myGui.y, 60 * myGui.x, 60 * myGui.y), ballTextures[0]);
@@ -590,9 +589,9 @@ public class GameController : MonoBehaviour
 			}
 			else
 			{
-				((lopta)actvieBallObject.GetComponent(typeof(lopta))).setStart(true);
+				((lopta)activeBallObject.GetComponent(typeof(lopta))).setStart(true);
 				typeOfBall = "basketball";
-				controller.changeBall(1);
+				changeBall(1);
 			}
 		}
 		GUI.Label(new Rect(0 * myGui.x, 230 * myGui.y, 60 * myGui.x, 60 * myGui.y), ballTextures[1]);
@@ -605,9 +604,9 @@ public class GameController : MonoBehaviour
 			}
 			else
 			{
-				((lopta)actvieBallObject.GetComponent(typeof(lopta))).setStart(true);
+				((lopta)activeBallObject.GetComponent(typeof(lopta))).setStart(true);
 				typeOfBall = "bowling";
-				controller.changeBall(2);
+				changeBall(2);
 			}
 		}
 		GUI.Label(new Rect(0 * myGui.x, 170 * myGui.y, 60 * myGui.x, 60 * myGui.y), ballTextures[2]);
@@ -620,9 +619,9 @@ public class GameController : MonoBehaviour
 			}
 			else
 			{
-				((lopta)actvieBallObject.GetComponent(typeof(lopta))).setStart(true);
+				((lopta)activeBallObject.GetComponent(typeof(lopta))).setStart(true);
                 typeOfBall = "hophop";
-                controller.changeBall(3);
+                changeBall(3);
 			}
 		}
 		GUI.Label(new Rect(0 * myGui.x, 110 * myGui.y, 60 * myGui.x, 60 * myGui.y), ballTextures[3]);
@@ -680,7 +679,7 @@ public class GameController : MonoBehaviour
 		int width = Screen.width;
 		int height = Screen.height;
 		Texture2D tex = new Texture2D(width, height, TextureFormat.RGB24, false);
-		tex.ReadPixels(new Rect((float)0, (float)0, (float)width, (float)height), 0, 0);
+		tex.ReadPixels(new Rect(0, 0, width, height), 0, 0);
 		tex.Apply();
 		screenPhoto = tex;
 		Debug.Log("takePhoto teraz fakt");
