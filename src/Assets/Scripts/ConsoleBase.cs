@@ -76,7 +76,7 @@ public class ConsoleBase : MonoBehaviour {
 	public virtual string getUserName () { return profile("first_name"); }
 	public virtual string getFullUserName () { return profile("name"); }
 	public virtual string getUserEmail () { return profile("email"); }
-	public virtual string getgGenderEmail () { return profile("gender"); }
+	public virtual string getUserGender () { return profile("gender"); }
 
 	public virtual void loadFriendsData () {
 		FB.API("/me/friends", HttpMethod.GET, delegate (FBResult r) {

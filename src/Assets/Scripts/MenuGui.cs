@@ -23,7 +23,7 @@ public class MenuGui : MonoBehaviour{
 	public Texture2D[] textury = new Texture2D[6];
 	public Texture2D[] texturyLoc = new Texture2D[4];
 	ServerRequest sr;
-	XmlLevel xml2;
+	XmlLevel xmlLevel;
 	SceneToScene sts;
 	
 	public int help;
@@ -62,7 +62,7 @@ public class MenuGui : MonoBehaviour{
 					sts.player.mail=fbc.getUserEmail();
 					sts.player.facebookID=fbc.getUserID();
 					sts.player.fullName=fbc.getFullUserName();
-					sts.player.gender=fbc.getgGenderEmail();
+					sts.player.gender=fbc.getUserGender();
 					sts.saveUserName(userName);
 					usernameSet=true;
 				  if (sts.lc.Levels.Count==0)
@@ -87,7 +87,7 @@ public class MenuGui : MonoBehaviour{
 						this.infoScreen=true;
 						}
 					else{
-						explodeGlobalStat= (UnityScript.Lang.Array)sr.response.Split(";"[0]);
+						explodeGlobalStat= sr.response.Split(';');
 						Util.Log("sts.accesShop:"+sts.accesShop+" "+sr.response);
 						}
 					sr.type=null;
@@ -397,6 +397,6 @@ public class MenuGui : MonoBehaviour{
 		
 	public virtual void Main () {
 	sr=(ServerRequest)gameObject.AddComponent(typeof(ServerRequest));
-	xml2=(XmlLevel)gameObject.AddComponent(typeof(XmlLevel));	
+	xmlLevel=(XmlLevel)gameObject.AddComponent(typeof(XmlLevel));	
 	}
 }
