@@ -95,7 +95,7 @@ public class Shopping : MonoBehaviour {
 		GUI.skin=ShopGUI;
     	
 		if(fbc.paymentSuccess){
-			Array last=(Array)fbc.getLast();
+			Array last=fbc.getLast();
 			addCoin=(int)last[0];
 			saveProfile=true;
 			fbc.paymentSuccess=false;
@@ -162,42 +162,42 @@ public class Shopping : MonoBehaviour {
 		shopQuene= new Vector2();
         shopQuene.x=0;
         shopQuene.y=lineStuf*285;
-		int itq=0;
-		int lsq=0;
+		int itemCount=0;
+		int lastLine=0;
        
 	   GUILayout.BeginArea (new Rect( (55+pbb.x)*myGui.x, (180+pbb.y)*myGui.y, 695*myGui.x, 280*myGui.y ) );
-		foreach(shopItem x in shopItems){
-			if(x.type!=1){
-		itq+=1;
+		foreach(shopItem item in shopItems){
+			if(item.type!=1){
+		itemCount+=1;
         
         GUI.DrawTexture( new Rect((0+shopQuene.x)*myGui.x, (0+shopQuene.y)*myGui.y,153*myGui.x,280*myGui.y ),textury[0],ScaleMode.StretchToFill );//shop hlavni okno
        
-        GUI.Label( new Rect( (2+shopQuene.x)*myGui.x, (2+shopQuene.y)*myGui.y, 153*myGui.x, 40*myGui.y ),"<size="+ 25*myGui.fs +"><color=#000000ff>"+ x.title +"</color></size>");//shop jmeno2
-        GUI.Label( new Rect( (0+shopQuene.x)*myGui.x, (0+shopQuene.y)*myGui.y, 153*myGui.x, 40*myGui.y ),"<size="+ 25*myGui.fs +">"+ x.title +"</size>");//shop jmeno
+        GUI.Label( new Rect( (2+shopQuene.x)*myGui.x, (2+shopQuene.y)*myGui.y, 153*myGui.x, 40*myGui.y ),"<size="+ 25*myGui.fs +"><color=#000000ff>"+ item.title +"</color></size>");//shop jmeno2
+        GUI.Label( new Rect( (0+shopQuene.x)*myGui.x, (0+shopQuene.y)*myGui.y, 153*myGui.x, 40*myGui.y ),"<size="+ 25*myGui.fs +">"+ item.title +"</size>");//shop jmeno
 
-        GUI.DrawTexture( new Rect((10+shopQuene.x)*myGui.x, (36+shopQuene.y)*myGui.y,133*myGui.x,180*myGui.y ),x.img);//shop img
+        GUI.DrawTexture( new Rect((10+shopQuene.x)*myGui.x, (36+shopQuene.y)*myGui.y,133*myGui.x,180*myGui.y ),item.img);//shop img
         
 		GUI.Label( new Rect( (2+shopQuene.x)*myGui.x, (223+shopQuene.y)*myGui.y, 30*myGui.x,30*myGui.y ),textury[1]);//shop minca2
         GUI.skin.label.alignment=TextAnchor.MiddleRight;
-        GUI.Label( new Rect( (37+shopQuene.x)*myGui.x, (216+shopQuene.y)*myGui.y,110*myGui.x, 30*myGui.y ),"<size="+ 25*myGui.fs +"><color=#000000ff>"+ x.numCoins +"</color></size>");//shop castka2
-        GUI.Label( new Rect( (36+shopQuene.x)*myGui.x, (215+shopQuene.y)*myGui.y,110*myGui.x, 30*myGui.y ),"<size="+ 25*myGui.fs +"><color=#fffc00>"+ x.numCoins +"</color></size>");//shop castka
+        GUI.Label( new Rect( (37+shopQuene.x)*myGui.x, (216+shopQuene.y)*myGui.y,110*myGui.x, 30*myGui.y ),"<size="+ 25*myGui.fs +"><color=#000000ff>"+ item.numCoins +"</color></size>");//shop castka2
+        GUI.Label( new Rect( (36+shopQuene.x)*myGui.x, (215+shopQuene.y)*myGui.y,110*myGui.x, 30*myGui.y ),"<size="+ 25*myGui.fs +"><color=#fffc00>"+ item.numCoins +"</color></size>");//shop castka
         GUI.skin.label.alignment=TextAnchor.MiddleCenter;
 		
-		GUI.Label( new Rect( (2+shopQuene.x)*myGui.x, (210+shopQuene.y)*myGui.y, 153*myGui.x, 100*myGui.y ),"<size="+ 18*myGui.fs +"><color=#000000ff>"+ x.subTitle +"</color></size>");//shop subtitle2
-        GUI.Label( new Rect( (0+shopQuene.x)*myGui.x, (211+shopQuene.y)*myGui.y, 153*myGui.x, 100*myGui.y ),"<size="+ 18*myGui.fs +">"+ x.subTitle +"</size>");//shop subtitle
+		GUI.Label( new Rect( (2+shopQuene.x)*myGui.x, (210+shopQuene.y)*myGui.y, 153*myGui.x, 100*myGui.y ),"<size="+ 18*myGui.fs +"><color=#000000ff>"+ item.subTitle +"</color></size>");//shop subtitle2
+        GUI.Label( new Rect( (0+shopQuene.x)*myGui.x, (211+shopQuene.y)*myGui.y, 153*myGui.x, 100*myGui.y ),"<size="+ 18*myGui.fs +">"+ item.subTitle +"</size>");//shop subtitle
 
         if(GUI.Button( new Rect( (0+shopQuene.x)*myGui.x,(0+shopQuene.y)*myGui.y,153*myGui.x,280*myGui.y ), string.Empty,emptyStyle)){//tlacitko nakup
 
-            activeShopItem=x;
+            activeShopItem=item;
             Debug.Log(activeShopItem.title);
             buyActiveItem();
         }
 
         shopQuene.x += 155;
-        if (itq % 4 == 0){lsq-=1;shopQuene.x=0;shopQuene.y +=285;}
+        if (itemCount % 4 == 0){lastLine-=1;shopQuene.x=0;shopQuene.y +=285;}
 			}
 		}
-		if (lsq<lineStuf-1 && GUI.Button(new Rect((622+pbb.x)*myGui.x,140*myGui.y,73*myGui.x, 140*myGui.y), textury[7])){lineStuf-=1;}//_shop listovani
+		if (lastLine<lineStuf-1 && GUI.Button(new Rect((622+pbb.x)*myGui.x,140*myGui.y,73*myGui.x, 140*myGui.y), textury[7])){lineStuf-=1;}//_shop listovani
         if (lineStuf+1<=0 && GUI.Button(new Rect((622+pbb.x)*myGui.x,0*myGui.y,73*myGui.x, 140*myGui.y), textury[6])){lineStuf+=1;}//^shop listovani
        
        
