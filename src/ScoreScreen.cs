@@ -9,7 +9,7 @@ using UnityScript.Lang;
 [Serializable]
 public class ScoreScreen : MonoBehaviour
 {
-	public ConsoleBase fbc = default(ConsoleBase);
+	public ConsoleBase fbc;
 
 	public int step;
 
@@ -25,7 +25,7 @@ public class ScoreScreen : MonoBehaviour
 
 	public string typeStatScreen;
 
-	public OtherPlayerStat OtherPlayerStat = default(OtherPlayerStat);
+	public OtherPlayerStat OtherPlayerStat;
 
 	public System.Collections.Generic.List<OtherPlayerStat> pureSkillList = new System.Collections.Generic.List<OtherPlayerStat>();
 
@@ -38,7 +38,7 @@ public class ScoreScreen : MonoBehaviour
 		Main();
 		this.myGui = new myGui();
 		this.myGui.setVar();
-		this.fbc = (ConsoleBase)((UnityEngine.Component)this).gameObject.GetComponent(typeof(ConsoleBase));
+		this.fbc = (ConsoleBase)this.gameObject.GetComponent(typeof(ConsoleBase));
 		this.fbc.fbInit();
 		this.sts = (SceneToScene)GameObject.Find("_GM_sceneToscene").GetComponent(typeof(SceneToScene));
 		if (string.IsNullOrEmpty(this.typeStatScreen))
@@ -64,7 +64,7 @@ public class ScoreScreen : MonoBehaviour
 			if (this.sts.gameType == "fbh" && GameController.score > this.sts.hitFriendHS)
 			{
 				Debug.Log("ukladam skore");
-				this.sts.hitFriendHS = (int) GameController.score;
+				this.sts.hitFriendHS = GameController.score;
 				this.fbc.saveScoreOnFb(GameController.score);
 				this.sts.pc.SavePc(this.sts.player, this.sts.pcont);
 			}
@@ -86,8 +86,8 @@ public class ScoreScreen : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		this.mSkin.button.fontSize = (int) ((float) 21 * this.myGui.fs);
-		this.mSkin.label.fontSize = (int) ((float) 21 * this.myGui.fs);
+		this.mSkin.button.fontSize = (int) (21 * this.myGui.fs);
+		this.mSkin.label.fontSize = (int) (21 * this.myGui.fs);
 		GUI.skin = this.mSkin;
 		if (this.infoScreen)
 		{
@@ -107,7 +107,7 @@ public class ScoreScreen : MonoBehaviour
 		}
 		if (this.sts.lastHitGameTopPoints != 0)
 		{
-			GUI.skin.box.fontSize = (int) ((float) 15 * this.myGui.fs);
+			GUI.skin.box.fontSize = (int) (15 * this.myGui.fs);
 			GUI.Box(new Rect(50 * this.myGui.x, (320 + help) * this.myGui.y, 200 * this.myGui.x, 40 * this.myGui.y), "Last game score: " + this.sts.keepScore);
 			GUI.Box(new Rect(250 * this.myGui.x, 320 * this.myGui.y, 200 * this.myGui.x, 40 * this.myGui.y), "Top one shot score: " + (this.sts.lastHitGameTopPoints * 2));
 			GUI.Box(new Rect(460 * this.myGui.x, 320 * this.myGui.y, 200 * this.myGui.x, 40 * this.myGui.y), "Top shot speed: " + (this.sts.lastHitGameTopPoints * 2.8f));
@@ -122,28 +122,24 @@ public class ScoreScreen : MonoBehaviour
 		}
 		else if (!string.IsNullOrEmpty(this.sr.response))
 		{
-			UnityScript.Lang.Array arr = new UnityScript.Lang.Array();
-			arr = (((string)sr.response).Split(new char[] { ';' }));
-			string item = default(string);
-			UnityScript.Lang.Array arr1 = default(UnityScript.Lang.Array);
-			IEnumerator iterator_0 = UnityRuntimeServices.GetEnumerator(arr);
-			while (iterator_0.MoveNext())
+			UnityScript.Lang.Array rows = sr.response.Split(';');
+			IEnumerator iterator = UnityRuntimeServices.GetEnumerator(rows);
+			while (iterator.MoveNext())
 			{
-				item = (string)iterator_0.Current;
-				arr1 = new UnityScript.Lang.Array();
-				arr1 = ((item).Split(new char[] { ':' }));
-				UnityRuntimeServices.Update(iterator_0, item);
-				OtherPlayerStat tmp = new OtherPlayerStat();
-				if (((System.Collections.CollectionBase)(arr1)).Count == 3)
+				string row = (string)iterator.Current;
+				UnityScript.Lang.Array fields = row.Split(':');
+				UnityRuntimeServices.Update(iterator, row);
+				OtherPlayerStat stat = new OtherPlayerStat();
+				if (fields.Count == 3)
 				{
-					tmp.fValue = (int) Convert.ToInt64(arr1[1]);
-					tmp.fbID = (string) arr1[0];
-					tmp.position = (int) Convert.ToInt64(arr1[2]);
-					this.fbc.setUserPhoto(tmp.fbID);
+					stat.fValue = (int) Convert.ToInt64(fields[1]);
+					stat.fbID = (string) fields[0];
+					stat.position = (int) Convert.ToInt64(fields[2]);
+					this.fbc.setUserPhoto(stat.fbID);
 				}
-				if (!string.IsNullOrEmpty(tmp.fbID))
+				if (!string.IsNullOrEmpty(stat.fbID))
 				{
-					this.pureSkillList.Add(tmp);
+					this.pureSkillList.Add(stat);
 				}
 			}
 		}
@@ -158,8 +154,7 @@ public class ScoreScreen : MonoBehaviour
 		}
 		int cnt = 0;
 		pureSkillList.Sort(SortByInt);
-		Vector2 pozVector;
-		pozVector = default(Vector2);
+		Vector2 pozVector = new Vector2();
 		if (type == "pureSkill")
 		{
 			GUI.Label(new Rect(10 * this.myGui.x, 60 * this.myGui.y, 790 * this.myGui.x, 100 * this.myGui.y), "<size=" + (35 * this.myGui.fs) + ">Pure skill world competition</size>\nThe sum high score of all levels");
@@ -172,11 +167,10 @@ public class ScoreScreen : MonoBehaviour
 		{
 			GUI.Label(new Rect(10 * this.myGui.x, 60 * this.myGui.y, 790 * this.myGui.x, 100 * this.myGui.y), "<size=" + (35 * this.myGui.fs) + ">Most Points</size>\n...total score of all levels");
 		}
-		IEnumerator iterator_0 = UnityRuntimeServices.GetEnumerator(pureSkillList);
-		OtherPlayerStat player = default(OtherPlayerStat);
-		while (iterator_0.MoveNext())
+		IEnumerator iterator = UnityRuntimeServices.GetEnumerator(pureSkillList);
+		while (iterator.MoveNext())
 		{
-			player = (OtherPlayerStat)iterator_0.Current;
+			OtherPlayerStat player = (OtherPlayerStat)iterator.Current;
 			cnt++;
 			this.mSkin.label.alignment = TextAnchor.MiddleRight;
 			if (player.fbID == this.sts.player.facebookID)
@@ -185,13 +179,13 @@ public class ScoreScreen : MonoBehaviour
 			}
 			if (this.fbc.getPhoto(player.fbID) != null)
 			{
-				GUI.DrawTexture(new Rect((10 + pozVector.x) * this.myGui.x, 220 * this.myGui.y, 64 * this.myGui.x, 64 * this.myGui.y), (Texture)this.fbc.getPhoto(player.fbID));
-				UnityRuntimeServices.Update(iterator_0, player);
+				GUI.DrawTexture(new Rect((10 + pozVector.x) * this.myGui.x, 220 * this.myGui.y, 64 * this.myGui.x, 64 * this.myGui.y), this.fbc.getPhoto(player.fbID));
+				UnityRuntimeServices.Update(iterator, player);
 			}
 			GUI.Label(new Rect((10 + pozVector.x) * this.myGui.x, 190 * this.myGui.y, 64 * this.myGui.x, 30 * this.myGui.y), player.position + ".");
-			UnityRuntimeServices.Update(iterator_0, player);
+			UnityRuntimeServices.Update(iterator, player);
 			GUI.Label(new Rect((10 + pozVector.x) * this.myGui.x, 285 * this.myGui.y, 64 * this.myGui.x, 30 * this.myGui.y), "<size=" + (10 * this.myGui.fs) + ">" + player.fValue.ToString("N0").Replace(",", " ") + "</size>");
-			UnityRuntimeServices.Update(iterator_0, player);
+			UnityRuntimeServices.Update(iterator, player);
 			pozVector.x += 70;
 			if (cnt == 3)
 			{
@@ -266,6 +260,6 @@ public class ScoreScreen : MonoBehaviour
 
 	public virtual void Main()
 	{
-		this.sr = (ServerRequest)((UnityEngine.Component)this).gameObject.AddComponent(typeof(ServerRequest));
+		this.sr = (ServerRequest)this.gameObject.AddComponent(typeof(ServerRequest));
 	}
 }
