@@ -74,30 +74,30 @@ public class ForAllObjects : MonoBehaviour
 		ForAllObjects Skym  = (ForAllObjects)other.GetComponent(typeof(ForAllObjects));
 		
 		if (Skym) {
-			if (((AudioSource )GetComponent(typeof(AudioSource ))) == null) gameObject.AddComponent(typeof(AudioSource ));
+			if (GetComponent(typeof(AudioSource )) == null) gameObject.AddComponent(typeof(AudioSource ));
 			
 			koliziaSkym = Skym.objectTypePrimary;
 			koliziaKto = objectTypePrimary;
 			
 			audio.PlayOneShot (koliziaZvuk);
 			
-			if (((GameController)(Object)GameObject.Find("_GM").GetComponent(typeof(GameController))).gameSoundController == "ok")
+			if (((GameController)GameObject.Find("_GM").GetComponent(typeof(GameController))).gameSoundController == "ok")
 			{
 				if (object.Equals(koliziaKto, "lopta") && Skym.isTarget)
 				{
-					((GameController)(Object)GameObject.Find("_GM").GetComponent(typeof(GameController))).gameSoundController = "fail"; /////		FAIL!		/////
-					if (type == "OnTrigerEnter")  StartCoroutine(((GameController)(Object)GameObject.Find("_GM").GetComponent(typeof(GameController))).communicator("targetControll"    , "", "forAllObject.collisionGameObject.OnTrigerEnter")); //FAILTARGET
+					((GameController)GameObject.Find("_GM").GetComponent(typeof(GameController))).gameSoundController = "fail"; /////		FAIL!		/////
+					if (type == "OnTrigerEnter")  StartCoroutine(((GameController)GameObject.Find("_GM").GetComponent(typeof(GameController))).communicator("targetControll"    , "", "forAllObject.collisionGameObject.OnTrigerEnter")); //FAILTARGET
 				}
 				else
 				{
-					if (Skym.isTarget && !(Time.timeSinceLevelLoad <= 1.5f)) StartCoroutine (((GameController)(Object)GameObject.Find("_GM").GetComponent(typeof(GameController))).communicator ("targetControll", "", "forAllObject.collisionGameObject s cielom")); // TARGET HIT!!!!!!!
+					if (Skym.isTarget && !(Time.timeSinceLevelLoad <= 1.5f)) StartCoroutine (((GameController)GameObject.Find("_GM").GetComponent(typeof(GameController))).communicator ("targetControll", "", "forAllObject.collisionGameObject s cielom")); // TARGET HIT!!!!!!!
 				}
 				if (object.Equals(koliziaKto, "lopta") || object.Equals(koliziaKto, "detargetKiller"))
 				{
 					if (Skym.isDeTarget){
 						audio.PlayOneShot(bodyZvukFail);
-						StartCoroutine(((GameController)(Object)GameObject.Find("_GM").GetComponent( typeof(GameController))).communicator("fail", "", "forAllObject.collisionGameObject.detargetHit")); /////		DE TARGET!!!!		/////
-						((GameController)(Object)GameObject.Find("_GM").GetComponent(typeof(GameController))).gameSoundController = "fail";
+						StartCoroutine(((GameController)GameObject.Find("_GM").GetComponent( typeof(GameController))).communicator("fail", "", "forAllObject.collisionGameObject.detargetHit")); /////		DE TARGET!!!!		/////
+						((GameController)GameObject.Find("_GM").GetComponent(typeof(GameController))).gameSoundController = "fail";
 					}
 				}
 			}
@@ -108,9 +108,9 @@ public class ForAllObjects : MonoBehaviour
 	
 	public virtual void timeToEffect (Vector3 colPosition)
 	{
-		if (((GameController)(Object)GameObject.Find("_GM").GetComponent(typeof(GameController))).hitEffect)
+		if (((GameController)GameObject.Find("_GM").GetComponent(typeof(GameController))).hitEffect)
 		{
-			GameObject hitEffect = (GameObject)Instantiate((Object)((GameController)(Object)GameObject.Find("_GM").GetComponent(typeof(GameController))).hitEffect);
+			GameObject hitEffect = (GameObject)Instantiate(((GameController)GameObject.Find("_GM").GetComponent(typeof(GameController))).hitEffect);
 			
 			hitEffect.transform.position = new Vector3 (colPosition.x, colPosition.y + 1, colPosition.z);
 		}
@@ -118,8 +118,8 @@ public class ForAllObjects : MonoBehaviour
 	
 	public virtual void collManager ()
 	{
-		if (isTarget) if (object.Equals(koliziaSkym, "lopta") || object.Equals(koliziaKto, "lopta")) StartCoroutine(((GameController)(Object)GameObject.Find("_GM").GetComponent(typeof(GameController))).communicator("targetControll"  , "", "forAllObject.isTarget"));  //TARG
-		if (isDeTarget) if (object.Equals(koliziaSkym, "lopta") || object.Equals(koliziaKto, "lopta")) StartCoroutine(((GameController)(Object)GameObject.Find("_GM").GetComponent(typeof(GameController))).communicator("fail"  , "", "forAllObject.isDeTarget"));  //DE TARG
+		if (isTarget) if (object.Equals(koliziaSkym, "lopta") || object.Equals(koliziaKto, "lopta")) StartCoroutine(((GameController)GameObject.Find("_GM").GetComponent(typeof(GameController))).communicator("targetControll"  , "", "forAllObject.isTarget"));  //TARG
+		if (isDeTarget) if (object.Equals(koliziaSkym, "lopta") || object.Equals(koliziaKto, "lopta")) StartCoroutine(((GameController)GameObject.Find("_GM").GetComponent(typeof(GameController))).communicator("fail"  , "", "forAllObject.isDeTarget"));  //DE TARG
 		
 		if (colisionPowerForPoint > 1)
 			if (object.Equals(koliziaSkym, "lopta") ||  object.Equals(koliziaKto, "lopta")) GameController.changeScore (koliziaSkoreHight);

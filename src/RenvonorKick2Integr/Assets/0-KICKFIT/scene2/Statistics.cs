@@ -46,15 +46,15 @@ public class Statistics : MonoBehaviour
 		myGui.setVar();
 		statScreen = "global";
 		
-		if (!String.IsNullOrEmpty(((SceneToScene)((GameObject) GameObject.Find("_GM_sceneToscene")).GetComponent(typeof(SceneToScene))).nameOfCurrentScoreList))
+		if (!String.IsNullOrEmpty(((SceneToScene)GameObject.Find("_GM_sceneToscene").GetComponent(typeof(SceneToScene))).nameOfCurrentScoreList))
 		{
 			statScreen = "byLevels";
-			locationName = ((SceneToScene)((GameObject) GameObject.Find("_GM_sceneToscene")).GetComponent(typeof(SceneToScene))).nameOfCurrentScoreList;
+			locationName = ((SceneToScene)GameObject.Find("_GM_sceneToscene").GetComponent(typeof(SceneToScene))).nameOfCurrentScoreList;
 		}
 		
 		loadingScreen = false;
 		textScore = "GOOD SCORE! \nYOU ARE THE WORLD STAR!";
-		userName = ((SceneToScene)((GameObject) GameObject.Find("_GM_sceneToscene")).GetComponent(typeof(SceneToScene))).getUserName();
+		userName = ((SceneToScene)GameObject.Find("_GM_sceneToscene").GetComponent(typeof(SceneToScene))).getUserName();
 		topPercent = "??";
 		getForm = true;
 	}
@@ -154,7 +154,7 @@ public class Statistics : MonoBehaviour
 	{
 		if (Input.GetMouseButtonDown(0))
 		{
-			ray = (Camera.main.ScreenPointToRay(Input.mousePosition));
+			ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 			if (Physics.Raycast(ray, out hit))
 			{
 				 Debug.Log(hit.transform.name);
@@ -274,7 +274,7 @@ public class Statistics : MonoBehaviour
 			var hasher = new hashText();
 			StartCoroutine(sr.WwwRequest("h;sc;" + userName + ";" + scoreForAllSceneInCurrentLocation + ";" + locationName + ";" + hasher.Md5Sum(userName + scoreForAllSceneInCurrentLocation + locationName + "LEVEL_SCORE_SALT_PLACEHOLDER")));
 			
-			((SceneToScene)((GameObject) GameObject.Find("_GM_sceneToscene")).GetComponent(typeof(SceneToScene))).saveUserName(userName);
+			((SceneToScene)GameObject.Find("_GM_sceneToscene").GetComponent(typeof(SceneToScene))).saveUserName(userName);
 		}
 		
 		//SITE RESPONZE
@@ -312,7 +312,7 @@ public class Statistics : MonoBehaviour
 			var hasher = new hashText();
 			StartCoroutine(sr.WwwRequest("g;sc;" + userName + ";" + PlayerPrefs.GetInt("scoreForAllTime") + ";" + PlayerPrefs.GetInt("kicksForAllTime") + ";" + hasher.Md5Sum(userName + PlayerPrefs.GetInt("scoreForAllTime") + PlayerPrefs.GetInt("kicksForAllTime") + "GLOBAL_SCORE_SALT_PLACEHOLDER")));
 			
-			((SceneToScene)((GameObject) GameObject.Find("_GM_sceneToscene")).GetComponent(typeof(SceneToScene))).saveUserName(userName);
+			((SceneToScene)GameObject.Find("_GM_sceneToscene").GetComponent(typeof(SceneToScene))).saveUserName(userName);
     
 		}
 		

@@ -37,11 +37,11 @@ public class TutorialMultishot : MonoBehaviour
 	
 	public virtual void controlSteps()
 	{
-		if (((lopta)((GameObject) GameObject.Find("lopta.HQ")).GetComponent(typeof(lopta))).duringKick && step == 1)
+		if (((lopta)GameObject.Find("lopta.HQ").GetComponent(typeof(lopta))).duringKick && step == 1)
 		{
 			step = 2;
 		}
-		else if (((GameController)((GameObject) GameObject.Find("_GM")).GetComponent(typeof(GameController))).numberOfKicks == 0 && step == 2 )
+		else if (((GameController)GameObject.Find("_GM").GetComponent(typeof(GameController))).numberOfKicks == 0 && step == 2 )
 		{
 			step = 3;
 			GameObject.Find("sipka-two").renderer.enabled = true;
