@@ -41,10 +41,9 @@ public class Menu : MonoBehaviour
 
 	public virtual void Start()
 	{
-		bool a = true;
 		userInfoSend = true;
 		userName = "YOUR testerID";
-		if (GetSceneToScene().introAnim == a)
+		if (GetSceneToScene().introAnim)
 		{
 			animation.Play("menu_kam_uvod");
 			GetSceneToScene().introAnim = false;
@@ -287,7 +286,7 @@ public class Menu : MonoBehaviour
 		{
 			btnSound = btnSoundOff;
 		}
-		if (GUI.Button(new Rect((float)(Screen.width - 66), 2f, 65f, 65f), btnSound))
+		if (GUI.Button(new Rect(Screen.width - 66, 2f, 65f, 65f), btnSound))
 		{
 			if (!GetSceneToScene().soundEffects)
 			{
@@ -300,11 +299,10 @@ public class Menu : MonoBehaviour
 		}
 		if (loadingScreen)
 		{
-			int a = 100;
 			Vector3 r = Camera.main.transform.position;
-			r.x = a;
+			r.x = 100;
 			Camera.main.transform.position = r;
-			GUI.Label(new Rect((float)(Screen.width / 2 - 76), (float)(Screen.height - 124), (float)Screen.width, (float)Screen.height), pleaseWaitText);
+			GUI.Label(new Rect(Screen.width / 2 - 76, Screen.height - 124, Screen.width, Screen.height), pleaseWaitText);
 		}
 	}
 }
