@@ -24,7 +24,7 @@ public static partial class Host
 			prop.gameObject.layer = 8;
 			prop.isTarget = true;
 		}
-		Add<FbHtiFriendObj>(Body("Friend", typeof(Rigidbody), typeof(Collider), typeof(Renderer)));
+		Add<FbHitFriendObj>(Body("Friend", typeof(Rigidbody), typeof(Collider), typeof(Renderer)));
 		Body("bomb", typeof(Rigidbody), typeof(Collider), typeof(Renderer));
 		foreach (var name in new[] { "BallPlus", "coin1", "coin5" })
 		{

@@ -62,7 +62,7 @@ public class HitFriendTests : IDisposable
 		Assert.Contains("label:" + id, Screen);
 		var copy = Copy("Friend");
 		Assert.Equal(id, copy.renderer.material.mainTexture.name);
-		Assert.Equal(id, ((FbHtiFriendObj)copy.GetComponent(typeof(FbHtiFriendObj))).friendID);
+		Assert.Equal(id, ((FbHitFriendObj)copy.GetComponent(typeof(FbHitFriendObj))).friendID);
 		Host.Run("wait 4");
 		Assert.True(Engine.Objects.FindAll(g => g.name == "Friend(Clone)").Count > 1);
 	}

@@ -31,8 +31,7 @@ public class FbHitFriend : MonoBehaviour
 	}
 
 	public void Update() {
-		// ------------------- REVARD FOR HIT
-		// ------------------- REVARD FOR HIT
+		// ------------------- REWARD FOR HIT
 
 		if (!string.IsNullOrEmpty(lastHit) && lastHit == hitFriendID) {
 			int tempPoints = lastHitPower * 2;
@@ -40,51 +39,51 @@ public class FbHitFriend : MonoBehaviour
 			GameController.changeScore(tempPoints);
 			lastHit = null;
 		}
-		crateObjectSametime();
+		createObjectSametime();
 	}
 
-	public void crateObjectSametime() {
+	public void createObjectSametime() {
 
 		if (timeCreateBonus < Time.timeSinceLevelLoad) {
 
-			crateBounus(Random.Range(1, 7));
+			createBonus(Random.Range(1, 7));
 			timeCreateBonus = Time.timeSinceLevelLoad + Random.Range(2, 10);
 		}
 	}
 
-	public void crateBounus(int type) {
+	public void createBonus(int type) {
 		if (type == 1) {
-			// CRATE NEW OBJECT
+			// CREATE NEW OBJECT
 			newPrefab = (GameObject)Instantiate(GameObject.Find("bomb"), new Vector3(Random.Range(-5.8f, 1.5f), Random.Range(1f, 4.5f), Random.Range(7.5f, 1.6f)), Random.rotation);
 			newPrefab.rigidbody.AddRelativeForce(Vector3.forward * 2, ForceMode.Impulse);
 		}
 		if (type == 2) {
-			// CRATE NEW OBJECT
+			// CREATE NEW OBJECT
 			newPrefab = (GameObject)Instantiate(GameObject.Find("BallPlus"), new Vector3(Random.Range(-5.8f, 1.5f), Random.Range(1f, 4.5f), Random.Range(7.5f, 1.6f)), Random.rotation);
 			newPrefab.rigidbody.AddRelativeForce(Vector3.forward * 2, ForceMode.Impulse);
 		}
 		if (type == 3) {
-			// CRATE NEW OBJECT
+			// CREATE NEW OBJECT
 			newPrefab = (GameObject)Instantiate(GameObject.Find("coin1"), new Vector3(Random.Range(-5.8f, 1.5f), Random.Range(1f, 4.5f), Random.Range(7.5f, 1.6f)), Random.rotation);
 			newPrefab.rigidbody.AddRelativeForce(Vector3.forward * 2, ForceMode.Impulse);
 		}
 		if (type == 4) {
-			// CRATE NEW OBJECT
+			// CREATE NEW OBJECT
 			newPrefab = (GameObject)Instantiate(GameObject.Find("coin5"), new Vector3(Random.Range(-5.8f, 1.5f), Random.Range(1f, 4.5f), Random.Range(7.5f, 1.6f)), Random.rotation);
 			newPrefab.rigidbody.AddRelativeForce(Vector3.forward * 2, ForceMode.Impulse);
 		}
 		if (type == 5) {
-			// CRATE NEW OBJECT
+			// CREATE NEW OBJECT
 			newPrefab = (GameObject)Instantiate(GameObject.Find(OtherObject[Random.Range(0, 4)]), new Vector3(Random.Range(-5.8f, 1.5f), Random.Range(1f, 4.5f), Random.Range(7.5f, 1.6f)), Random.rotation);
 
 		}
 		if (type == 6) {
-			// CRATE NEW OBJECT
+			// CREATE NEW OBJECT
 			newPrefab = (GameObject)Instantiate(GameObject.Find(OtherObject[Random.Range(0, 4)]), new Vector3(Random.Range(-5.8f, 1.5f), Random.Range(1f, 4.5f), Random.Range(7.5f, 1.6f)), Random.rotation);
 
 		}
 		if (type == 7) {
-			// CRATE NEW OBJECT
+			// CREATE NEW OBJECT
 			newPrefab = (GameObject)Instantiate(GameObject.Find(OtherObject[Random.Range(0, 4)]), new Vector3(Random.Range(-5.8f, 1.5f), Random.Range(1f, 4.5f), Random.Range(7.5f, 1.6f)), Random.rotation);
 
 		}
@@ -94,12 +93,9 @@ public class FbHitFriend : MonoBehaviour
 
 	public void OnGUI() {
 		// ------------------- CHECK LAST HIT --------------------------------------
-		// ------------------- CHECK LAST HIT --------------------------------------
 		if (lastHitPower != 0) GUI.Label(new Rect(200 * this.myGui.x, 0 * this.myGui.y, 300 * this.myGui.x, 30 * this.myGui.y), "<size=" + 12 * this.myGui.fs + ">Last hit points:</size> <b>" + (lastHitPower * 2) + "</b> <size=" + 12 * this.myGui.fs + ">hit speed:</size><b> " + (lastHitPower * 2.8f) + "</b>");
 		// ------------------- LOAD USER PHOTO --------------------------------------
-		// ------------------- LOAD USER PHOTO --------------------------------------
 		if (myPhoho == null) myPhoho = (Texture2D)fbc.loadPhoto();
-		// ------------------- LOAD FIRST FRIEND FOR HIT --------------------------------------
 		// ------------------- LOAD FIRST FRIEND FOR HIT --------------------------------------
 		if (hitHimTexture == null) {
 			hitHimTexture = (Texture2D)fbc.friendPhoto();
@@ -107,20 +103,18 @@ public class FbHitFriend : MonoBehaviour
 			timeNewTarget = Time.timeSinceLevelLoad + 45;
 		}
 		// ------------------- CREATE OBJECT WITH FRIEND PHOTO --------------------------------------
-		// ------------------- CREATE OBJECT WITH FRIEND PHOTO --------------------------------------
 		if (getNewTarget && hitHimTexture) {
-			// CRATE NEW OBJECT WITH USER ID
+			// CREATE NEW OBJECT WITH USER ID
 			getNewTarget = false;
 			newPrefab = (GameObject)Instantiate(GameObject.Find("Friend"), new Vector3(Random.Range(-5.8f, 1.5f), Random.Range(1f, 4.5f), Random.Range(7.5f, 1.6f)), Random.rotation);
 			newPrefab.renderer.materials[0].mainTexture = hitHimTexture;
-			(newPrefab.GetComponent<FbHtiFriendObj>()).friendID = hitFriendID;
+			(newPrefab.GetComponent<FbHitFriendObj>()).friendID = hitFriendID;
 			newPrefab.rigidbody.AddRelativeForce(Vector3.forward * 2, ForceMode.Impulse);
 			timeNewObject = Time.timeSinceLevelLoad + 3;
 		} else if (hitHimTexture && timeNewObject < Time.timeSinceLevelLoad) {
-			// WAIT BEFORE NEW FRIEND CRATE
+			// WAIT BEFORE NEW FRIEND CREATE
 			getNewTarget = true;
 		}
-		// ------------------- IF CHANGE TARGET --------------------------------------
 		// ------------------- IF CHANGE TARGET --------------------------------------
 
 		if (ConsoleBase.newTarget) {
@@ -129,14 +123,11 @@ public class FbHitFriend : MonoBehaviour
 			ConsoleBase.newTarget = false;
 		}
 		// ------------------- CHANGE FRIEND --------------------------------------
-		// ------------------- CHANGE FRIEND --------------------------------------
 		if (timeNewTarget < Time.timeSinceLevelLoad) {
 			timeNewTarget = Time.timeSinceLevelLoad + 45;
 			fbc.getRandomFriend();
 			ConsoleBase.newTarget = false;
 		}
-		// -------------------- TOP TEXTURE FOR PLAY --------------------------------------
-
 		// -------------------- TOP TEXTURE FOR PLAY --------------------------------------
 		if (myPhoho != null && hitHimTexture != null) {
 			GUI.skin.label.fontSize = (int)(20 * this.myGui.fs);

@@ -1,7 +1,7 @@
 using System.Collections;
 using UnityEngine;
 
-public class FbHtiFriendObj : MonoBehaviour
+public class FbHitFriendObj : MonoBehaviour
 {
 
 	public string friendID;
@@ -39,11 +39,9 @@ public class FbHtiFriendObj : MonoBehaviour
 	public void timeToEffect(Vector3 colPosition) {
 
 		//  -------------------- EXPLODE EFFECT ------------------------------------
-		//  -------------------- EXPLODE EFFECT ------------------------------------
 		if ((GameObject.Find("_GM").GetComponent<GameController>()).hitEffect) {
-			GameObject gb = ((GameObject.Find("_GM").GetComponent<GameController>()).hitEffect);
-			GameObject gbse = (GameObject)Instantiate(gb);
-			gbse.transform.position = new Vector3(colPosition.x, colPosition.y, colPosition.z);
+			GameObject hitEffect = (GameObject)Instantiate((GameObject.Find("_GM").GetComponent<GameController>()).hitEffect);
+			hitEffect.transform.position = colPosition;
 		}
 	}
 }
