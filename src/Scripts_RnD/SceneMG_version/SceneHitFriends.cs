@@ -23,10 +23,10 @@ public class SceneHitFriends : MonoBehaviour
 	}
 
 	public void get_infoByXml() {
-		UnityScript.Lang.Array tempYml = xmlRead.getSceneInfo(Application.loadedLevelName);
-		codeOfScene = (string)tempYml[1];
-		nameOfScene = (string)tempYml[2];
-		nextScene = (string)tempYml[3];
+		UnityScript.Lang.Array sceneInfo = xmlRead.getSceneInfo(Application.loadedLevelName);
+		codeOfScene = (string)sceneInfo[1];
+		nameOfScene = (string)sceneInfo[2];
+		nextScene = (string)sceneInfo[3];
 	}
 
 	public void Main() {

@@ -47,8 +47,7 @@ public class Tutorial : MonoBehaviour
   	
   	public virtual IEnumerator getAnimation(int animType)
   	{
-	  	Animation ani = lopticka.animation;
-		ani.Play("zoom_palec");
+	  	lopticka.animation.Play("zoom_palec");
 		yield return new WaitForSeconds(2);
 		tutorialStep++;
   	}
