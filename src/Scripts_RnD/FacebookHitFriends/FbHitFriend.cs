@@ -34,9 +34,8 @@ public class FbHitFriend : MonoBehaviour
 		// ------------------- REWARD FOR HIT
 
 		if (!string.IsNullOrEmpty(lastHit) && lastHit == hitFriendID) {
-			int tempPoints = lastHitPower * 2;
 			if (sts != null && sts.lastHitGameTopPoints < lastHitPower) sts.lastHitGameTopPoints = lastHitPower;
-			GameController.changeScore(tempPoints);
+			GameController.changeScore(lastHitPower * 2);
 			lastHit = null;
 		}
 		createObjectSametime();
@@ -95,10 +94,10 @@ public class FbHitFriend : MonoBehaviour
 		// ------------------- CHECK LAST HIT --------------------------------------
 		if (lastHitPower != 0) GUI.Label(new Rect(200 * this.myGui.x, 0 * this.myGui.y, 300 * this.myGui.x, 30 * this.myGui.y), "<size=" + 12 * this.myGui.fs + ">Last hit points:</size> <b>" + (lastHitPower * 2) + "</b> <size=" + 12 * this.myGui.fs + ">hit speed:</size><b> " + (lastHitPower * 2.8f) + "</b>");
 		// ------------------- LOAD USER PHOTO --------------------------------------
-		if (myPhoho == null) myPhoho = (Texture2D)fbc.loadPhoto();
+		if (myPhoho == null) myPhoho = fbc.loadPhoto();
 		// ------------------- LOAD FIRST FRIEND FOR HIT --------------------------------------
 		if (hitHimTexture == null) {
-			hitHimTexture = (Texture2D)fbc.friendPhoto();
+			hitHimTexture = fbc.friendPhoto();
 			hitFriendID = fbc.getFriendID();
 			timeNewTarget = Time.timeSinceLevelLoad + 45;
 		}
@@ -118,7 +117,7 @@ public class FbHitFriend : MonoBehaviour
 		// ------------------- IF CHANGE TARGET --------------------------------------
 
 		if (ConsoleBase.newTarget) {
-			hitHimTexture = (Texture2D)fbc.friendPhoto();
+			hitHimTexture = fbc.friendPhoto();
 			hitFriendID = fbc.getFriendID();
 			ConsoleBase.newTarget = false;
 		}
